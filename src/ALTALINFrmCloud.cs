@@ -1,6 +1,5 @@
 namespace IxteRel
 {
-    using BSE.Windows.Forms;
     using Newtonsoft.Json;
     using Newtonsoft.Json.Linq;
     using System;

@@ -337,7 +337,7 @@ namespace IxteRel
                     {
                         // 1. 绘制桩顶前的方块
                         int anchorBtmPos =
-                            CAntAlogrithm.GetPointIndex(_controller.CurAntxData.GetWaveDataByIndex(_curWaveIndex).CurDataX, 1,
+                            CAntAlogrithm.GetPointIndex(_controller.CurAntxData.GetWaveDataByIndex(_curWaveIndex).CurDataX, CAxis.AxisType.AT_Depth,
                                 _controller.CurAntxData.GetWaveDataByIndex(_curWaveIndex).AnchorSpeed,
                                 _controller.CurAntxData.GetWaveDataByIndex(_curWaveIndex).AnchorLength);
                         int idx = _controller.CurAntxData.GetWaveDataByIndex(_curWaveIndex).AnchorBtmPos - anchorBtmPos;

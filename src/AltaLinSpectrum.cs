@@ -155,7 +155,7 @@ namespace IxteRel
                 path.AddClosedCurve(ts.ToArray(), 0);
 
                 Region r = new Region(path);
-                if (_fillType != EFillType.None)
+                if (_fillType != EFillType.NoFill)
                     g.FillRegion(Brushes.Blue, r);
 
                 //画鼠标所在的位置

@@ -145,6 +145,7 @@ namespace IxteRel
                 // The bitmap's device context only serves as the reference device for the
                 // metafile; its resolution sets the metafile's units.
                 Metafile mf = new Metafile(EMFPath, gs.GetHdc());
+                gs.ReleaseHdc();
                 Graphics metaGraphics = Graphics.FromImage(mf);
                 metaGraphics.Clear(Color.White);
 
@@ -296,7 +297,7 @@ namespace IxteRel
                         _cfg.ReadSysArgs(ref cfg_sys_agr);
                         String xUnit = "ms";
 
-                        if (cfg_sys_agr.XAxisUnit == EXUnit.ETimeDomain)
+                        if (cfg_sys_agr.XAxisUnit == EAxisUnit.Time)
                         {
                             xUnit = "ms";
                         }
@@ -460,6 +461,7 @@ namespace IxteRel
             // Despite the name, this method writes a metafile at EMFPath that holds the band
             // bitmaps as images.
             Metafile mf = new Metafile(EMFPath, g1.GetHdc());
+            g1.ReleaseHdc();
             Graphics grap = Graphics.FromImage(mf);
             grap.Clear(Color.White);
             grap.TextRenderingHint = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
@@ -781,6 +783,7 @@ namespace IxteRel
             Bitmap bmpWave = new Bitmap((int)(imageWidth * dpi), (int)(imageHeight * dpi), PixelFormat.Format24bppRgb);
             Graphics g1 = Graphics.FromImage(bmpWave);
             Metafile mf = new Metafile(EMFPath, g1.GetHdc());
+            g1.ReleaseHdc();
             Graphics metaGraphics = Graphics.FromImage(mf);
             // From here on all coordinates and pen widths are in millimetres, which is why the
             // fixed band heights and tick sizes below are small numbers.
@@ -1002,7 +1005,7 @@ namespace IxteRel
                         _cfg.ReadSysArgs(ref cfg_sys_agr);
                         String xUnit = "ms";
 
-                        if (cfg_sys_agr.XAxisUnit == EXUnit.ETimeDomain)
+                        if (cfg_sys_agr.XAxisUnit == EAxisUnit.Time)
                         {
                             xUnit = "ms";
                         }

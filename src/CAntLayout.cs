@@ -9,7 +9,6 @@ using System.Xml.Serialization;
 using System.Xml;
 using Novacode;
 using NPOI.HSSF.UserModel;
-using ALTALIN3DHARP;
 
 namespace IxteRel
 {

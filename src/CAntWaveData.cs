@@ -147,12 +147,12 @@ namespace IxteRel
             // the last point, this divides by zero.
             float a = this.BakMaxY * 0.01f / (totalCount - this.BaseLinePos);
 
-            CAntAlogrithm.Rotate(this.CurDataY, direction, a, this.BaseLinePos);
+            CAntAlogrithm.Rotate(this.CurDataY, (ROTATE_DIRECTION)direction, a, this.BaseLinePos);
 
             // The backup is rotated around the backup index that matches the baseline, so both
             // curves pivot on the same sample.
             int preBackupPointIndex = this.calBackupPointIndex(this.BaseLinePos);
-            CAntAlogrithm.Rotate(this.BakDataY, direction, a, preBackupPointIndex);
+            CAntAlogrithm.Rotate(this.BakDataY, (ROTATE_DIRECTION)direction, a, preBackupPointIndex);
         }
         /// <summary>
         /// 曲线局部放大/缩小

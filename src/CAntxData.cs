@@ -1447,6 +1447,7 @@ namespace IxteRel
             // Page units are millimetres, so all the rectangles and the fixed heights of 5 mm and
             // 15 mm below are in millimetres.
             Graphics grap = Graphics.FromImage(new System.Drawing.Imaging.Metafile(filePath, destTemp.GetHdc()));
+            destTemp.ReleaseHdc();
             grap.PageUnit = GraphicsUnit.Millimeter;
             grap.Clear(Color.White);
             var curWaveData = GetCurWaveData();
@@ -1510,6 +1511,7 @@ namespace IxteRel
             List<PointF> listDrawPoints = new List<PointF>();
             Graphics destTemp = Graphics.FromImage(new Bitmap((int)(imageWidth * valConvert), (int)(imageHeight * valConvert), System.Drawing.Imaging.PixelFormat.Format24bppRgb));
             Graphics grap = Graphics.FromImage(new System.Drawing.Imaging.Metafile(filePath, destTemp.GetHdc()));
+            destTemp.ReleaseHdc();
             grap.PageUnit = GraphicsUnit.Millimeter;
             grap.Clear(Color.White);
             if (showSimpile)
@@ -1786,7 +1788,7 @@ namespace IxteRel
                         {
                             // This finds the sample index that corresponds to the wave's anchor
                             // length at its speed.
-                            int index = CAntAlogrithm.GetPointIndex(curWave.CurDataX, 1, curWave.AnchorSpeed, curWave.AnchorLength);
+                            int index = CAntAlogrithm.GetPointIndex(curWave.CurDataX, CAxis.AxisType.AT_Depth, curWave.AnchorSpeed, curWave.AnchorLength);
                             int iTotalPt = curWave.AnchorBtmPos - index;
                             int iDate = 1;
                             // When the bottom marker lies before that index the difference is

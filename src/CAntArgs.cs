@@ -1,0 +1,12 @@
+using System;
+
+namespace IxteRel
+{
+	// 系统参数
+	[Serializable]
+	public class CAntArgs
+	{
+		public string CloudDevNo { get; set; } = "";				// 云端设备编号
+		public EAxisUnit XAxisUnit { get; set; } = EAxisUnit.Time;	// 横轴单位
+	}
+}

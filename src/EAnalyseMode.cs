@@ -1,0 +1,8 @@
+namespace CalculationLib
+{
+	// 分析模式
+	public enum EAnalyseMode
+	{
+		Ordinary
+	}
+}

@@ -1,0 +1,10 @@
+namespace CalculationLib
+{
+	// 分析方式
+	public enum EAnalyseType
+	{
+		AJustLength,
+		AJustSpeed,
+		AJustPileLength
+	}
+}

@@ -1,0 +1,8 @@
+namespace CalculationLib
+{
+	// 顶点判定方法
+	public enum EJudgeMethod
+	{
+		TopOrBtm = 1
+	}
+}

@@ -1,0 +1,7 @@
+namespace IxteRel
+{
+	// 导出图片布局
+	public struct SPITOutImgLayout
+	{
+	}
+}
