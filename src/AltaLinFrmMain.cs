@@ -1,0 +1,151 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+
+namespace IxteRel
+{
+    /// <summary>
+    /// 主窗口：已打开文件列表，当前文件的各条波形
+    /// </summary>
+    public partial class AltaLinFrmMain : Form
+    {
+        private CAntController _controller;
+        private List<CAntxData> _datas = new List<CAntxData>();     // 与文件列表一一对应
+        private EFillType _fillType = EFillType.NoFill;
+        private bool _showGrid;
+
+        public AltaLinFrmMain(string[] files)
+        {
+            InitializeComponent();
+            OpenFiles(files);
+        }
+
+        /// <summary>
+        /// 打开记录文件（.ANTX，或其旁边保存的.ANTR），最后一个成为当前文件
+        /// </summary>
+        public void OpenFiles(IEnumerable<string> files)
+        {
+            foreach (string file in files)
+            {
+                string path = Path.ChangeExtension(Path.GetFullPath(file), ".ANTX");
+                CAntxData data = new CAntxData(path);
+                _datas.Add(data);
+                lbxFiles.Items.Add(new CTagInfo(path, data.FileType == EFileType.ANTR));
+            }
+            if (_datas.Count > 0)
+            {
+                lbxFiles.SelectedIndex = _datas.Count - 1;
+            }
+        }
+
+        private void lbxFiles_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (lbxFiles.SelectedIndex < 0)
+                return;
+            setController(new CAntController(_datas[lbxFiles.SelectedIndex]));
+        }
+
+        private void lbxFiles_Format(object sender, ListControlConvertEventArgs e)
+        {
+            CTagInfo tag = (CTagInfo)e.ListItem;
+            e.Value = tag.Interpretated ? tag.FileName + " (已分析)" : tag.FileName;
+        }
+
+        private void setController(CAntController controller)
+        {
+            _controller = controller;
+            _controller.UnredoEvent += controller_UnredoEvent;
+            pnlWaves.SuspendLayout();
+            while (pnlWaves.Controls.Count > 0)
+            {
+                pnlWaves.Controls[0].Dispose();
+            }
+            // 停靠在顶部的控件后加入的在上，所以倒序加入，平均波（索引0）在最上
+            for (int i = _controller.CurAntxData.WaveList.Count - 1; i >= 0; i--)
+            {
+                ALTALINWave wave = new ALTALINWave();
+                wave.Dock = DockStyle.Top;
+                pnlWaves.Controls.Add(wave);
+                wave.ResetWave(_controller, i);
+            }
+            pnlWaves.ResumeLayout();
+            _controller.SetFillType(_fillType);
+            _controller.SetGridVisible(_showGrid);
+        }
+
+        private void controller_UnredoEvent(object sender, CAntController.UnredoEventArgs e)
+        {
+            _datas[lbxFiles.SelectedIndex] = e.Controller.CurAntxData;
+            setController(e.Controller);
+        }
+
+        #region 菜单
+        private void menuOpen_Click(object sender, EventArgs e)
+        {
+            using (OpenFileDialog dlg = new OpenFileDialog())
+            {
+                dlg.Filter = "锚杆检测数据(*.ANTX;*.ANTR)|*.ANTX;*.ANTR";
+                dlg.Multiselect = true;
+                if (dlg.ShowDialog(this) == DialogResult.OK)
+                {
+                    OpenFiles(dlg.FileNames);
+                }
+            }
+        }
+
+        private void menuSave_Click(object sender, EventArgs e)
+        {
+            if (_controller == null)
+                return;
+            _controller.CurAntxData.SaveData();
+            ((CTagInfo)lbxFiles.SelectedItem).Interpretated = true;
+            lbxFiles.Items[lbxFiles.SelectedIndex] = lbxFiles.SelectedItem;
+        }
+
+        private void menuExit_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
+
+        private void menuUndo_Click(object sender, EventArgs e)
+        {
+            _controller?.Undo();
+        }
+
+        private void menuRedo_Click(object sender, EventArgs e)
+        {
+            _controller?.Redo();
+        }
+
+        // 进入局部缩放：当前波形上最后拖选的区间可用滚轮缩放，右键退出
+        private void menuPartZoom_Click(object sender, EventArgs e)
+        {
+            if (_controller == null)
+                return;
+            foreach (ALTALINWave wave in pnlWaves.Controls)
+            {
+                wave.IsPartZoom = wave.CurWaveIndex == _controller.CurAntxData.CurWaveIndex;
+                wave.Refresh();
+            }
+        }
+
+        private void menuFill_Click(object sender, EventArgs e)
+        {
+            ToolStripMenuItem item = (ToolStripMenuItem)sender;
+            _fillType = (EFillType)menuView.DropDownItems.IndexOf(item);
+            for (int i = 0; i < 4; i++)
+            {
+                ((ToolStripMenuItem)menuView.DropDownItems[i]).Checked = i == (int)_fillType;
+            }
+            _controller?.SetFillType(_fillType);
+        }
+
+        private void menuGrid_Click(object sender, EventArgs e)
+        {
+            _showGrid = menuGrid.Checked;
+            _controller?.SetGridVisible(_showGrid);
+        }
+        #endregion
+    }
+}
