@@ -32,6 +32,13 @@ namespace IxteRel
             this.menuReverseFill = new System.Windows.Forms.ToolStripMenuItem();
             this.menuTwoWayFill = new System.Windows.Forms.ToolStripMenuItem();
             this.menuGrid = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuAnalysis = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuAnalysisNone = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuSpectrum = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuPhase = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuReflectExt = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuAvgWave = new System.Windows.Forms.ToolStripMenuItem();
+            this.pnlAnalysis = new System.Windows.Forms.Panel();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
             this.splitContainer = new System.Windows.Forms.SplitContainer();
@@ -48,7 +55,8 @@ namespace IxteRel
             this.menuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.menuFile,
             this.menuEdit,
-            this.menuView});
+            this.menuView,
+            this.menuAnalysis});
             this.menuStrip.Name = "menuStrip";
             // 
             // menuFile
@@ -86,7 +94,8 @@ namespace IxteRel
             this.menuEdit.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.menuUndo,
             this.menuRedo,
-            this.menuPartZoom});
+            this.menuPartZoom,
+            this.menuAvgWave});
             this.menuEdit.Name = "menuEdit";
             this.menuEdit.Text = "编辑(&E)";
             // 
@@ -154,6 +163,54 @@ namespace IxteRel
             this.menuGrid.Text = "显示网格(&G)";
             this.menuGrid.Click += new System.EventHandler(this.menuGrid_Click);
             // 
+            // menuAnalysis
+            // 
+            this.menuAnalysis.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuAnalysisNone,
+            this.menuSpectrum,
+            this.menuPhase,
+            this.menuReflectExt});
+            this.menuAnalysis.Name = "menuAnalysis";
+            this.menuAnalysis.Text = "分析(&A)";
+            // 
+            // menuAnalysisNone
+            // 
+            this.menuAnalysisNone.Name = "menuAnalysisNone";
+            this.menuAnalysisNone.Checked = true;
+            this.menuAnalysisNone.Text = "无";
+            this.menuAnalysisNone.Click += new System.EventHandler(this.menuAnalysis_Click);
+            // 
+            // menuSpectrum
+            // 
+            this.menuSpectrum.Name = "menuSpectrum";
+            this.menuSpectrum.Text = "频谱分析";
+            this.menuSpectrum.Click += new System.EventHandler(this.menuAnalysis_Click);
+            // 
+            // menuPhase
+            // 
+            this.menuPhase.Name = "menuPhase";
+            this.menuPhase.Text = "相位分析";
+            this.menuPhase.Click += new System.EventHandler(this.menuAnalysis_Click);
+            // 
+            // menuReflectExt
+            // 
+            this.menuReflectExt.Name = "menuReflectExt";
+            this.menuReflectExt.Text = "包络分析";
+            this.menuReflectExt.Click += new System.EventHandler(this.menuAnalysis_Click);
+            // 
+            // menuAvgWave
+            // 
+            this.menuAvgWave.Name = "menuAvgWave";
+            this.menuAvgWave.Text = "平均波(&A)...";
+            this.menuAvgWave.Click += new System.EventHandler(this.menuAvgWave_Click);
+            // 
+            // pnlAnalysis
+            // 
+            this.pnlAnalysis.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.pnlAnalysis.Height = 260;
+            this.pnlAnalysis.Name = "pnlAnalysis";
+            this.pnlAnalysis.Visible = false;
+            // 
             // splitContainer
             // 
             this.splitContainer.Dock = System.Windows.Forms.DockStyle.Fill;
@@ -161,6 +218,7 @@ namespace IxteRel
             this.splitContainer.Name = "splitContainer";
             this.splitContainer.Panel1.Controls.Add(this.lbxFiles);
             this.splitContainer.Panel2.Controls.Add(this.pnlWaves);
+            this.splitContainer.Panel2.Controls.Add(this.pnlAnalysis);
             this.splitContainer.SplitterDistance = 160;
             // 
             // lbxFiles
@@ -219,5 +277,12 @@ namespace IxteRel
         private System.Windows.Forms.SplitContainer splitContainer;
         private System.Windows.Forms.ListBox lbxFiles;
         private System.Windows.Forms.Panel pnlWaves;
+        private System.Windows.Forms.Panel pnlAnalysis;
+        private System.Windows.Forms.ToolStripMenuItem menuAnalysis;
+        private System.Windows.Forms.ToolStripMenuItem menuAnalysisNone;
+        private System.Windows.Forms.ToolStripMenuItem menuSpectrum;
+        private System.Windows.Forms.ToolStripMenuItem menuPhase;
+        private System.Windows.Forms.ToolStripMenuItem menuReflectExt;
+        private System.Windows.Forms.ToolStripMenuItem menuAvgWave;
     }
 }

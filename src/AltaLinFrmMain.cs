@@ -14,6 +14,7 @@ namespace IxteRel
         private List<CAntxData> _datas = new List<CAntxData>();     // 与文件列表一一对应
         private EFillType _fillType = EFillType.NoFill;
         private bool _showGrid;
+        private EAnalysisType _analysisType = EAnalysisType.None;
 
         public AltaLinFrmMain(string[] files)
         {
@@ -44,6 +45,7 @@ namespace IxteRel
             if (lbxFiles.SelectedIndex < 0)
                 return;
             setController(new CAntController(_datas[lbxFiles.SelectedIndex]));
+            showAnalysis(_analysisType);
         }
 
         private void lbxFiles_Format(object sender, ListControlConvertEventArgs e)
@@ -74,10 +76,60 @@ namespace IxteRel
             _controller.SetGridVisible(_showGrid);
         }
 
+        // 分析视图自己在UnredoEvent中转到新的控制器
         private void controller_UnredoEvent(object sender, CAntController.UnredoEventArgs e)
         {
             _datas[lbxFiles.SelectedIndex] = e.Controller.CurAntxData;
             setController(e.Controller);
+        }
+
+        /// <summary>
+        /// 在波形下方显示所选的分析视图
+        /// </summary>
+        private void showAnalysis(EAnalysisType type)
+        {
+            _analysisType = type;
+            while (pnlAnalysis.Controls.Count > 0)
+            {
+                pnlAnalysis.Controls[0].Dispose();
+            }
+            pnlAnalysis.Visible = type != EAnalysisType.None && _controller != null;
+            if (!pnlAnalysis.Visible)
+                return;
+            switch (type)
+            {
+                case EAnalysisType.Spectrum:
+                    AltaLinSpectrum spectrum = new AltaLinSpectrum { Dock = DockStyle.Fill };
+                    pnlAnalysis.Controls.Add(spectrum);
+                    spectrum.Reset(_controller);
+                    break;
+                case EAnalysisType.Phase:
+                    ALTALINPhase phase = new ALTALINPhase { Dock = DockStyle.Fill };
+                    pnlAnalysis.Controls.Add(phase);
+                    phase.Reset(_controller);
+                    break;
+                case EAnalysisType.ReflectExt:
+                    ALTALINReflectExt reflectExt = new ALTALINReflectExt { Dock = DockStyle.Fill };
+                    pnlAnalysis.Controls.Add(reflectExt);
+                    reflectExt.Reset(_controller);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// 按选择重新计算平均波：第i项对应WaveList[i + 1]，旧的平均波先移出，不参与新的平均
+        /// </summary>
+        private void applyAverage(List<int> waveCalAvgList)
+        {
+            CAntxData data = _controller.CurAntxData;
+            for (int i = 0; i < waveCalAvgList.Count; i++)
+            {
+                data.WaveList[i + 1].CalAvgOrNot = waveCalAvgList[i];
+            }
+            data.WaveList.RemoveAt(0);
+            data.WaveList.Insert(0, data.CalAvgWaveData());
+            setController(new CAntController(data));
+            showAnalysis(_analysisType);
         }
 
         #region 菜单
@@ -139,6 +191,29 @@ namespace IxteRel
                 ((ToolStripMenuItem)menuView.DropDownItems[i]).Checked = i == (int)_fillType;
             }
             _controller?.SetFillType(_fillType);
+        }
+
+        private void menuAnalysis_Click(object sender, EventArgs e)
+        {
+            int index = menuAnalysis.DropDownItems.IndexOf((ToolStripItem)sender);
+            for (int i = 0; i < menuAnalysis.DropDownItems.Count; i++)
+            {
+                ((ToolStripMenuItem)menuAnalysis.DropDownItems[i]).Checked = i == index;
+            }
+            showAnalysis((EAnalysisType)index);
+        }
+
+        private void menuAvgWave_Click(object sender, EventArgs e)
+        {
+            if (_controller == null)
+                return;
+            using (AltaLinFrmAvgWave dlg = new AltaLinFrmAvgWave(_controller.CurAntxData))
+            {
+                if (dlg.ShowDialog(this) == DialogResult.OK)
+                {
+                    applyAverage(dlg.WaveCalAvgList);
+                }
+            }
         }
 
         private void menuGrid_Click(object sender, EventArgs e)
