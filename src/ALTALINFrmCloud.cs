@@ -247,7 +247,7 @@ namespace IxteRel
             errorStr = "";
             try
             {
-                JObject obj2 = (JObject) JsonConvert.DeserializeObject(this.serverAPI.ExecuteCommand("http://203.0.113.10:9526/file/checkMacId", headers, str4));
+                JObject obj2 = (JObject) JsonConvert.DeserializeObject(this.serverAPI.ExecuteCommand(this._antArgs.CloudServerUrl + c_check_id, headers, str4));
                 if (obj2 == null)
                 {
                     errorStr = Properties.Resources.String33;
@@ -328,7 +328,7 @@ namespace IxteRel
             string data = string.Format("id={0}", id);
             try
             {
-                JObject obj2 = (JObject) JsonConvert.DeserializeObject(this.serverAPI.ExecuteCommand("http://203.0.113.10:9526/file/delete", headers, data));
+                JObject obj2 = (JObject) JsonConvert.DeserializeObject(this.serverAPI.ExecuteCommand(this._antArgs.CloudServerUrl + c_server_delete, headers, data));
                 if (obj2 == null)
                 {
                     errorStr = Properties.Resources.String33;
@@ -396,7 +396,7 @@ namespace IxteRel
             errorStr = "";
             try
             {
-                JObject obj2 = (JObject) JsonConvert.DeserializeObject(this.serverAPI.ExecuteCommand("http://203.0.113.10:9526/file/fileList", headers, data));
+                JObject obj2 = (JObject) JsonConvert.DeserializeObject(this.serverAPI.ExecuteCommand(this._antArgs.CloudServerUrl + c_server_file, headers, data));
                 if (obj2 == null)
                 {
                     errorStr = Properties.Resources.String33;
@@ -446,7 +446,7 @@ namespace IxteRel
             errorStr = "";
             try
             {
-                JObject obj2 = (JObject) JsonConvert.DeserializeObject(this.serverAPI.ExecuteCommand("http://203.0.113.10:9526/file/projectList", headers, data));
+                JObject obj2 = (JObject) JsonConvert.DeserializeObject(this.serverAPI.ExecuteCommand(this._antArgs.CloudServerUrl + c_server_prj, headers, data));
                 if (obj2 == null)
                 {
                     errorStr = Properties.Resources.String33;

@@ -38,6 +38,7 @@ namespace IxteRel
             this.menuPhase = new System.Windows.Forms.ToolStripMenuItem();
             this.menuReflectExt = new System.Windows.Forms.ToolStripMenuItem();
             this.menuAvgWave = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuCloud = new System.Windows.Forms.ToolStripMenuItem();
             this.pnlAnalysis = new System.Windows.Forms.Panel();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
@@ -64,6 +65,7 @@ namespace IxteRel
             this.menuFile.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.menuOpen,
             this.menuSave,
+            this.menuCloud,
             this.toolStripSeparator1,
             this.menuExit});
             this.menuFile.Name = "menuFile";
@@ -204,6 +206,12 @@ namespace IxteRel
             this.menuAvgWave.Text = "平均波(&A)...";
             this.menuAvgWave.Click += new System.EventHandler(this.menuAvgWave_Click);
             // 
+            // menuCloud
+            // 
+            this.menuCloud.Name = "menuCloud";
+            this.menuCloud.Text = "云端下载(&C)...";
+            this.menuCloud.Click += new System.EventHandler(this.menuCloud_Click);
+            // 
             // pnlAnalysis
             // 
             this.pnlAnalysis.Dock = System.Windows.Forms.DockStyle.Bottom;
@@ -284,5 +292,6 @@ namespace IxteRel
         private System.Windows.Forms.ToolStripMenuItem menuPhase;
         private System.Windows.Forms.ToolStripMenuItem menuReflectExt;
         private System.Windows.Forms.ToolStripMenuItem menuAvgWave;
+        private System.Windows.Forms.ToolStripMenuItem menuCloud;
     }
 }

@@ -216,6 +216,14 @@ namespace IxteRel
             }
         }
 
+        private void menuCloud_Click(object sender, EventArgs e)
+        {
+            using (ALTALINFrmCloud dlg = new ALTALINFrmCloud())
+            {
+                dlg.ShowDialog(this);
+            }
+        }
+
         private void menuGrid_Click(object sender, EventArgs e)
         {
             _showGrid = menuGrid.Checked;

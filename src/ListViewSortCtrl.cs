@@ -158,7 +158,7 @@ namespace IxteRel
                     int.TryParse(num,out nu);
                     // parse num to string 
                     num = String.Format("{0:d10}",nu);
-                    ptnum = ptnum + num;
+                    ptnum = ptnum + num + tmp;
                     num = "";
                     isNum = false;
                 }

@@ -1,5 +1,9 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 namespace IxteRel.Tests
 {
@@ -13,6 +17,38 @@ namespace IxteRel.Tests
             string path = Path.Combine(dir, name + ".ANTX");
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "A-01.ANTX"), path);
             return path;
+        }
+
+        // Answers the next modal dialog (a message box) with the button of the given result and
+        // returns the text it showed, once the action that opened it has returned.
+        public static string AnswerDialog(Form owner, DialogResult answer, Action action)
+        {
+            string text = null;
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f != owner && f.Modal);
+                if (dialog == null) return;
+                timer.Stop();
+                // Mono draws a message box's text itself and keeps it in a field.
+                var message = dialog.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                text = message?.GetValue(dialog) + "|" + string.Join("|", Descendants(dialog).Select(c => c.Text)) + "|" + dialog.Text;
+                Button button = Descendants(dialog).OfType<Button>().FirstOrDefault(b => b.DialogResult == answer || b.Text == answer.ToString());
+                if (button != null) button.PerformClick(); else dialog.Close();
+            };
+            timer.Start();
+            action();
+            timer.Stop();
+            return text;
+        }
+
+        static System.Collections.Generic.IEnumerable<Control> Descendants(Control control)
+        {
+            foreach (Control child in control.Controls)
+            {
+                yield return child;
+                foreach (Control grandChild in Descendants(child)) yield return grandChild;
+            }
         }
     }
 }

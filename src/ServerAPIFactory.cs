@@ -1,0 +1,10 @@
+namespace IxteRel
+{
+    public static class ServerAPIFactory
+    {
+        public static ExecuteServerAPI CreateServerAPI()
+        {
+            return new ExecuteServerAPI();
+        }
+    }
+}
