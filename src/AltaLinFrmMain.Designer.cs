@@ -40,6 +40,17 @@ namespace IxteRel
             this.menuAvgWave = new System.Windows.Forms.ToolStripMenuItem();
             this.menuCloud = new System.Windows.Forms.ToolStripMenuItem();
             this.pnlAnalysis = new System.Windows.Forms.Panel();
+            this.menuReport = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuSingleReport = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuProjectReport = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuSinglePreview = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuSinglePrint = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuSingleWord = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuSingleEmf = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuProjectPreview = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuProjectPrint = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuProjectWord = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuProjectEmf = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
             this.splitContainer = new System.Windows.Forms.SplitContainer();
@@ -57,7 +68,8 @@ namespace IxteRel
             this.menuFile,
             this.menuEdit,
             this.menuView,
-            this.menuAnalysis});
+            this.menuAnalysis,
+            this.menuReport});
             this.menuStrip.Name = "menuStrip";
             // 
             // menuFile
@@ -206,6 +218,90 @@ namespace IxteRel
             this.menuAvgWave.Text = "平均波(&A)...";
             this.menuAvgWave.Click += new System.EventHandler(this.menuAvgWave_Click);
             // 
+            // menuReport
+            // 
+            this.menuReport.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuSingleReport,
+            this.menuProjectReport});
+            this.menuReport.Name = "menuReport";
+            this.menuReport.Text = "报表(&R)";
+            // 
+            // menuSingleReport
+            // 
+            this.menuSingleReport.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuSinglePreview,
+            this.menuSinglePrint,
+            this.menuSingleWord,
+            this.menuSingleEmf});
+            this.menuSingleReport.Name = "menuSingleReport";
+            this.menuSingleReport.Text = "单桩报告";
+            // 
+            // menuSinglePreview
+            // 
+            this.menuSinglePreview.Name = "menuSinglePreview";
+            this.menuSinglePreview.Tag = "Single,Preview";
+            this.menuSinglePreview.Text = "打印预览";
+            this.menuSinglePreview.Click += new System.EventHandler(this.menuReport_Click);
+            // 
+            // menuSinglePrint
+            // 
+            this.menuSinglePrint.Name = "menuSinglePrint";
+            this.menuSinglePrint.Tag = "Single,Print";
+            this.menuSinglePrint.Text = "打印...";
+            this.menuSinglePrint.Click += new System.EventHandler(this.menuReport_Click);
+            // 
+            // menuSingleWord
+            // 
+            this.menuSingleWord.Name = "menuSingleWord";
+            this.menuSingleWord.Tag = "Single,Word";
+            this.menuSingleWord.Text = "导出Word...";
+            this.menuSingleWord.Click += new System.EventHandler(this.menuReport_Click);
+            // 
+            // menuSingleEmf
+            // 
+            this.menuSingleEmf.Name = "menuSingleEmf";
+            this.menuSingleEmf.Tag = "Single,Emf";
+            this.menuSingleEmf.Text = "导出EMF...";
+            this.menuSingleEmf.Click += new System.EventHandler(this.menuReport_Click);
+            // 
+            // menuProjectReport
+            // 
+            this.menuProjectReport.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuProjectPreview,
+            this.menuProjectPrint,
+            this.menuProjectWord,
+            this.menuProjectEmf});
+            this.menuProjectReport.Name = "menuProjectReport";
+            this.menuProjectReport.Text = "工程报告";
+            // 
+            // menuProjectPreview
+            // 
+            this.menuProjectPreview.Name = "menuProjectPreview";
+            this.menuProjectPreview.Tag = "Project,Preview";
+            this.menuProjectPreview.Text = "打印预览";
+            this.menuProjectPreview.Click += new System.EventHandler(this.menuReport_Click);
+            // 
+            // menuProjectPrint
+            // 
+            this.menuProjectPrint.Name = "menuProjectPrint";
+            this.menuProjectPrint.Tag = "Project,Print";
+            this.menuProjectPrint.Text = "打印...";
+            this.menuProjectPrint.Click += new System.EventHandler(this.menuReport_Click);
+            // 
+            // menuProjectWord
+            // 
+            this.menuProjectWord.Name = "menuProjectWord";
+            this.menuProjectWord.Tag = "Project,Word";
+            this.menuProjectWord.Text = "导出Word...";
+            this.menuProjectWord.Click += new System.EventHandler(this.menuReport_Click);
+            // 
+            // menuProjectEmf
+            // 
+            this.menuProjectEmf.Name = "menuProjectEmf";
+            this.menuProjectEmf.Tag = "Project,Emf";
+            this.menuProjectEmf.Text = "导出EMF...";
+            this.menuProjectEmf.Click += new System.EventHandler(this.menuReport_Click);
+            // 
             // menuCloud
             // 
             this.menuCloud.Name = "menuCloud";
@@ -293,5 +389,16 @@ namespace IxteRel
         private System.Windows.Forms.ToolStripMenuItem menuReflectExt;
         private System.Windows.Forms.ToolStripMenuItem menuAvgWave;
         private System.Windows.Forms.ToolStripMenuItem menuCloud;
+        private System.Windows.Forms.ToolStripMenuItem menuReport;
+        private System.Windows.Forms.ToolStripMenuItem menuSingleReport;
+        private System.Windows.Forms.ToolStripMenuItem menuProjectReport;
+        private System.Windows.Forms.ToolStripMenuItem menuSinglePreview;
+        private System.Windows.Forms.ToolStripMenuItem menuSinglePrint;
+        private System.Windows.Forms.ToolStripMenuItem menuSingleWord;
+        private System.Windows.Forms.ToolStripMenuItem menuSingleEmf;
+        private System.Windows.Forms.ToolStripMenuItem menuProjectPreview;
+        private System.Windows.Forms.ToolStripMenuItem menuProjectPrint;
+        private System.Windows.Forms.ToolStripMenuItem menuProjectWord;
+        private System.Windows.Forms.ToolStripMenuItem menuProjectEmf;
     }
 }

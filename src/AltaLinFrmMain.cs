@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace IxteRel
@@ -15,6 +16,7 @@ namespace IxteRel
         private EFillType _fillType = EFillType.NoFill;
         private bool _showGrid;
         private EAnalysisType _analysisType = EAnalysisType.None;
+        private const string c_layoutFile = "Default.lyt";    // Layouts\Single\ 与 Layouts\Project\ 下的默认版式
 
         public AltaLinFrmMain(string[] files)
         {
@@ -131,6 +133,106 @@ namespace IxteRel
             setController(new CAntController(data));
             showAnalysis(_analysisType);
         }
+
+        #region 报表
+        /// <summary>
+        /// 读取报表版式（缺少时生成默认版式并保存），并交给它已打开的各个文件：每个文件一张表头
+        /// </summary>
+        private CAntLayout createReport(EReportType type)
+        {
+            CAntLayout layout;
+            if (type == EReportType.Single)
+            {
+                CANTSingleLayout single;
+                if (!CSingleLayoutSerialize.ReadLayout(out single, c_layoutFile))
+                {
+                    single = defaultLayout(new CANTSingleLayout(), "锚杆检测报告");
+                    Directory.CreateDirectory(CAntGlobal.AnchorLayoutPath);
+                    CSingleLayoutSerialize.SaveLayout(single, c_layoutFile);
+                }
+                layout = single;
+            }
+            else
+            {
+                CANTProjectLayout project;
+                if (!CProjectLayoutSerialize.ReadLayout(out project, c_layoutFile))
+                {
+                    project = defaultLayout(new CANTProjectLayout(), "锚杆检测汇总报告");
+                    Directory.CreateDirectory(CAntGlobal.ProjectLayoutPath);
+                    CProjectLayoutSerialize.SaveLayout(project, c_layoutFile);
+                }
+                layout = project;
+            }
+            CHeaderLayout table = layout.Tables[0];
+            layout.Datalist = new List<CAntxData>(_datas);
+            layout.LogList = _datas.Select(data => new CAntAnalyseLog(data)).ToList();
+            layout.Tables = _datas.Select(data => CAntAlogrithm.Clone(table)).ToList();
+            return layout;
+        }
+
+        /// <summary>
+        /// 默认版式：表头各格映射CAntxData的属性名，最后两行为曲线和备注
+        /// </summary>
+        private static T defaultLayout<T>(T layout, string title) where T : CAntLayout
+        {
+            layout.Margin = new CMargin();
+            layout.PageHeader = new CPageHeader { Text = "锚杆无损检测", ShowOrNot = true };
+            layout.Titile = new CTitile { Text = title, FontSize = 16, Height = 30, ShowOrNot = true };
+            layout.SignatureTop = new CSignature { Text = "", FontSize = 9, Height = 16 };
+            layout.SignatureDown = new CSignature { Text = "", FontSize = 9, Height = 16 };
+            layout.PageFooter = new CPageFooter { Text = "", ShowOrNot = true };
+            layout.PageNum = new CPageNum { Style = 3, Show = true };
+            CHeaderLayout table = new CHeaderLayout();
+            string[][] rows =
+            {
+                new[] { "工程名称", "ProjName", "锚杆编号", "AnchorNo", "锚杆部位", "AnchorStation" },
+                new[] { "检测时间", "TestTime", "锚杆长度", "AnchorLength", "锚杆波速", "AnchorSpeed" },
+                new[] { "检测单位", "TestUnit", "检测人", "Tester", "采样间隔", "SampleInterval" },
+                new[] { "曲线", "Custom" },
+                new[] { "备注", "IntegrityDetail" },
+            };
+            foreach (string[] cells in rows)
+            {
+                CHeaderRow row = new CHeaderRow { CellCount = cells.Length / 2 };
+                for (int i = 0; i < cells.Length; i += 2)
+                {
+                    row.Cells.Add(new CRowCell(cells[i], cells[i + 1], ""));
+                }
+                table.Rows.Add(row);
+            }
+            layout.Tables = new List<CHeaderLayout> { table };
+            return layout;
+        }
+
+        private void reportCommand(EReportType type, string command)
+        {
+            if (_datas.Count == 0)
+                return;
+            CAntLayout layout = createReport(type);
+            if (command == "Preview" || command == "Print")
+            {
+                layout.PrintPreview(command == "Print");
+                return;
+            }
+            using (SaveFileDialog dlg = new SaveFileDialog())
+            {
+                dlg.Filter = command == "Word" ? "Word(*.docx)|*.docx" : "EMF(*.emf)|*.emf";
+                if (dlg.ShowDialog(this) != DialogResult.OK)
+                    return;
+                if (command == "Word")
+                    layout.ExportToWord(dlg.FileName);
+                else
+                    layout.ExportToEmf(dlg.FileName);
+            }
+        }
+
+        // 菜单项的Tag为“报表类型,命令”
+        private void menuReport_Click(object sender, EventArgs e)
+        {
+            string[] tag = ((string)((ToolStripItem)sender).Tag).Split(',');
+            reportCommand((EReportType)Enum.Parse(typeof(EReportType), tag[0]), tag[1]);
+        }
+        #endregion
 
         #region 菜单
         private void menuOpen_Click(object sender, EventArgs e)

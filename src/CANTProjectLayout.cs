@@ -283,6 +283,7 @@ namespace IxteRel
                 Graphics printPageGraph = Graphics.FromImage(bitmap);
                 IntPtr printPageDc = printPageGraph.GetHdc();
                 System.Drawing.Imaging.Metafile mf = new System.Drawing.Imaging.Metafile(emfname, printPageDc);
+                printPageGraph.ReleaseHdc(printPageDc);
                 Graphics mfGraphics = Graphics.FromImage(mf);
                 mfGraphics.Clear(Color.White);
                 mfGraphics.DrawRectangle(Pens.White, 0, 0, pgw, pgh);

@@ -127,10 +127,10 @@ namespace IxteRel
             CAntWaveData wavedata = Datalist[index].GetCurWaveData();
             string[] strArrFir = new string[] { Properties.Resources.String81, "φ(mm)", "L(m)", "L0(m)", "Lr(m)", "D(%)", Properties.Resources.String82 };
             // The design Lr is L minus L0, and the design compactness is always shown as 100.0.
-            string[] strArrSec = new string[] { CAntGlobal.AnchorTypeDesc[wavedata.AnalyseType], Datalist[index].ProjInf.AnchorDiameter , Datalist[index].ProjInf.PreAnchorLength.ToString("F2"), Datalist[index].ProjInf.PreExposedLength.ToString("F2"), (Datalist[index].ProjInf.PreAnchorLength - Datalist[index].ProjInf.PreExposedLength).ToString("F2"), "100.0", "" };
+            string[] strArrSec = new string[] { CAntGlobal.AnchorTypeDesc[wavedata.AnchorType], Datalist[index].ProjInf.AnchorDiameter , Datalist[index].ProjInf.PreAnchorLength.ToString("F2"), Datalist[index].ProjInf.PreExposedLength.ToString("F2"), (Datalist[index].ProjInf.PreAnchorLength - Datalist[index].ProjInf.PreExposedLength).ToString("F2"), "100.0", "" };
             // The measured row uses the wave analysis results. Lr is derived the same way as for
             // the design row.
-            string[] strArrTre = new string[] { CAntGlobal.AnchorTypeDesc[wavedata.AnalyseType],Datalist[index].ProjInf.AnchorDiameter, wavedata.AnchorLength.ToString("F2"), wavedata.ExposedLength.ToString("F2"), (wavedata.AnchorLength - wavedata.ExposedLength).ToString("F2"), wavedata.Compactness.ToString("F1"), "" };
+            string[] strArrTre = new string[] { CAntGlobal.AnchorTypeDesc[wavedata.AnchorType],Datalist[index].ProjInf.AnchorDiameter, wavedata.AnchorLength.ToString("F2"), wavedata.ExposedLength.ToString("F2"), (wavedata.AnchorLength - wavedata.ExposedLength).ToString("F2"), wavedata.Compactness.ToString("F1"), "" };
             int cunit = 0; int fcount = 0;
             for (int index_row = 0; index_row < totalrow; index_row++)
             {
@@ -331,13 +331,13 @@ namespace IxteRel
             table.MergeCellsInColumn(0, totalrow - 4, totalrow - 3);
             table.MergeCellsInColumn(0, totalrow - 6, totalrow - 5);
             paragraph = table.Rows[totalrow - 4].Cells[0].Paragraphs[0];
-            paragraph.Append(Properties.Resources.String80);
+            paragraph.Append(Properties.Resources.String83);
             paragraph.Font(font);
             paragraph.FontSize(this.SignatureTop.FontSize);
             paragraph.Alignment = Alignment.center;
 
             paragraph = table.Rows[totalrow - 6].Cells[0].Paragraphs[0];
-            paragraph.Append(Properties.Resources.String83);
+            paragraph.Append(Properties.Resources.String80);
             paragraph.Font(font);
             paragraph.FontSize(this.SignatureTop.FontSize);
             paragraph.Alignment = Alignment.center;
@@ -415,6 +415,7 @@ namespace IxteRel
                 // The metafile uses the bitmap's device context as its reference device, so its
                 // frame follows the A4 size computed above.
                 System.Drawing.Graphics newGraphics = Graphics.FromImage(new Metafile(destPath, baseGraphics.GetHdc()));
+                baseGraphics.ReleaseHdc();
                 newGraphics.Clear(Color.White);
                 newGraphics.DrawRectangle(Pens.White, 0, 0, width, height);
                 // All print helpers lay out in millimetres, so the page unit must be set before
@@ -631,7 +632,7 @@ namespace IxteRel
 
             rect = new RectangleF(this.Margin.Left + printwidht / 16, printtop + rowheight, tempwidht, rowheight * 2);
             graph.DrawRectangle(pen, rect.X, rect.Y, rect.Width, rect.Height);
-            graph.DrawString(CAntGlobal.AnchorTypeDesc[wavedata.AnalyseType], font, Brushes.Black, rect, sf);
+            graph.DrawString(CAntGlobal.AnchorTypeDesc[wavedata.AnchorType], font, Brushes.Black, rect, sf);
 
             rect = new RectangleF(rect.X + rect.Width, printtop, tempwidht, rowheight);
             graph.DrawRectangle(pen, rect.X, rect.Y, rect.Width, rect.Height);
@@ -694,7 +695,7 @@ namespace IxteRel
 
             rect = new RectangleF(this.Margin.Left + printwidht / 16, printtop + rowheight, tempwidht, rowheight * 2);
             graph.DrawRectangle(pen, rect.X, rect.Y, rect.Width, rect.Height);
-            graph.DrawString(CAntGlobal.AnchorTypeDesc[wavedata.AnalyseType], font, Brushes.Black, rect, sf);
+            graph.DrawString(CAntGlobal.AnchorTypeDesc[wavedata.AnchorType], font, Brushes.Black, rect, sf);
 
             rect = new RectangleF(rect.X + rect.Width, printtop, tempwidht, rowheight);
             graph.DrawRectangle(pen, rect.X, rect.Y, rect.Width, rect.Height);

@@ -139,7 +139,7 @@ namespace IxteRel
                     footPage.Append(Properties.Resources.String73 + " ");     //页
                     footPage.Append(Properties.Resources.String149);     //共
                     footPage.AppendPageCount(PageNumberFormat.normal);
-                    footPage.Append(Properties.Resources.String149 + " ");
+                    footPage.Append(Properties.Resources.String73 + " ");
                 }
 
                 footPage.Alignment = (Alignment)PageNum.Align;

@@ -15,7 +15,9 @@ namespace IxteRel.Tests
             string dir = Path.Combine(Path.GetTempPath(), "ixterel-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             string path = Path.Combine(dir, name + ".ANTX");
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "A-01.ANTX"), path);
+            // the bolt number follows the file name
+            string text = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "A-01.ANTX"));
+            File.WriteAllText(path, text.Replace("<pileNo>A-01</pileNo>", "<pileNo>" + name + "</pileNo>"));
             return path;
         }
 
