@@ -16,7 +16,7 @@ namespace Novacode
             if (run == null) return;
             W.RunProperties properties = Paragraph.PropertiesOf(run);
             if (FontFamily != null) properties.RunFonts = Paragraph.Fonts(FontFamily);
-            if (Size.HasValue) properties.FontSize = new W.FontSize { Val = ((int)(Size.Value * 2)).ToString() };
+            if (Size.HasValue) properties.FontSize = Paragraph.Size(Size.Value);
             if (Bold == true) properties.Bold = new W.Bold();
         }
     }

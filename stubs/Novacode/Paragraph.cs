@@ -55,7 +55,7 @@ namespace Novacode
 
         public Paragraph FontSize(double fontSize)
         {
-            foreach (W.Run run in formatted()) PropertiesOf(run).FontSize = new W.FontSize { Val = ((int)(fontSize * 2)).ToString() };
+            foreach (W.Run run in formatted()) PropertiesOf(run).FontSize = Size(fontSize);
             return this;
         }
 
@@ -89,6 +89,12 @@ namespace Novacode
         internal static W.RunProperties PropertiesOf(W.Run run)
         {
             return run.RunProperties ?? (run.RunProperties = new W.RunProperties());
+        }
+
+        // Word counts font sizes in half points
+        internal static W.FontSize Size(double points)
+        {
+            return new W.FontSize { Val = ((int)(points * 2)).ToString() };
         }
 
         internal static W.RunFonts Fonts(System.Drawing.FontFamily fontFamily)
