@@ -101,9 +101,9 @@ namespace IxteRel
                     if (fValue >= pileLen)
                     {
                         // Picks the nearer of the two points bracketing pileLen. If the first
-                        // positive point already reaches pileLen at index 0, iIndex-1 is -1 and
-                        // the list indexer throws.
-                        if (Math.Abs((axisType == CAxis.AxisType.AT_Depth ? listX[iIndex - 1] * speed / 1000 / 2 : listX[iIndex - 1]) - pileLen) <
+                        // point already reaches pileLen, it has no neighbour before it and is
+                        // returned.
+                        if (iIndex > 0 && Math.Abs((axisType == CAxis.AxisType.AT_Depth ? listX[iIndex - 1] * speed / 1000 / 2 : listX[iIndex - 1]) - pileLen) <
                             Math.Abs(fValue - pileLen))
                         {
                             return iIndex - 1;
@@ -276,13 +276,13 @@ namespace IxteRel
             }
         }
         /// <summary>
-        /// Inverse of ExpAmplify with the same arguments: divides by the same gains. The range
-        /// guard differs here, as a single-point range is skipped.
+        /// Inverse of ExpAmplify with the same arguments: divides by the same gains, behind the
+        /// same range guard.
         /// </summary>
         public static void ExpRecovery(List<float> listY, int startPoint, int endPoint, int num)
         {
             int range = endPoint - startPoint + 1;
-            if (range <= 1 || startPoint < 0)
+            if (range < 1 || startPoint < 0 || endPoint < 0)
                 return;
 
             float diff_cycle = (float)System.Math.Log(num) / range;
@@ -727,17 +727,23 @@ namespace IxteRel
             int Temp = 1;
             int T = 0;
 
-            // T stays 0 unless Count is an exact power of two from 2 to 2^99. With T 0, FFT
-            // transforms just one point, so the spectrum would be meaningless.
+            // 2^T is the smallest power of two that holds Count; a count that is no power of two
+            // is padded with zeros up to it, so the transform always covers every sample.
             for (i = 1; i < 100; i++)
             {
                 Temp = 2 * Temp;
-                if (Temp == listY.Count())
+                if (Temp >= listY.Count())
                 {
                     T = i;
                     break;
                 }
             }
+            for (i = N; i < Temp; i++)
+            {
+                xinRe.Add(0);
+                xinIm.Add(0);
+            }
+            N = Temp;
             FFT(ref xinRe, ref xinIm, T, flag);
 
             // Only the first N/2 bins are kept, scaled by N/2 to give amplitudes. Both branches
@@ -773,13 +779,13 @@ namespace IxteRel
 
             int Temp = 1;
 
-            // Unlike the spectrum, T ends at 99 when Count is not a power of two, so FFT returns
-            // early and the data is not transformed.
+            // As in the spectrum, a count that is no power of two is padded with zeros up to the
+            // next one, 2^T.
             for (int i = 1; i < 100; i++)
             {
                 T = i;
                 Temp = 2 * Temp;
-                if (Temp == listY.Count())
+                if (Temp >= listY.Count())
                 {
                     break;
                 }
@@ -793,6 +799,12 @@ namespace IxteRel
                 fAvg += Re[i];
                 Im.Add(0);
             }
+            for (int i = N; i < Temp; i++)
+            {
+                Re.Add(0);
+                Im.Add(0);
+            }
+            N = Temp;
 
             FFT(ref Re, ref Im, T);
 
@@ -852,7 +864,7 @@ namespace IxteRel
             {
                 T = i;
                 Temp = 2 * Temp;
-                if (Temp == listY.Count())
+                if (Temp >= listY.Count())
                 {
                     break;
                 }
@@ -866,6 +878,12 @@ namespace IxteRel
                 fAvg += Re[i];
                 Im.Add(0);
             }
+            for (int i = N; i < Temp; i++)
+            {
+                Re.Add(0);
+                Im.Add(0);
+            }
+            N = Temp;
 
             FFT(ref Re, ref Im, T);
 

@@ -136,7 +136,7 @@ namespace IxteRel
             {
                 // EMFPath is derived from the file name only for ANTR files; for other types it
                 // must already be set before export.
-                if (FileType == EFileType.ANTR) EMFPath = FileName.Replace(".LOGX", ".emf");
+                if (FileType == EFileType.ANTR) EMFPath = Path.ChangeExtension(FileName, ".emf");
                 
                 List<PointF> listDrawPoints = new List<PointF>();
                 Bitmap bmpWave = new Bitmap(imageWidth, imageHeight, PixelFormat.Format24bppRgb);
@@ -167,6 +167,9 @@ namespace IxteRel
 
                 metaGraphics.Save();
                 metaGraphics.Dispose();
+                mf.Dispose();
+                gs.Dispose();
+                bmpWave.Dispose();
                 return;
 
             }
@@ -200,14 +203,12 @@ namespace IxteRel
                 }
 
                 float x = 0;
-                // The bottom-marker branch below checks AnchorTopPos, not AnchorBtmPos, against
-                // the list size.
                 if (showTop && curChanel.AnchorTopPos < listDrawPoints.Count)
                 {
                     x = listDrawPoints[curChanel.AnchorTopPos].X;
                     grap.DrawLine(pen, x, 0, x, height);
                 }
-                if (showBottom && curChanel.AnchorTopPos < listDrawPoints.Count)
+                if (showBottom && curChanel.AnchorBtmPos < listDrawPoints.Count)
                 {
                     x = listDrawPoints[curChanel.AnchorBtmPos].X;
                     grap.DrawLine(pen, x, 0, x, height);
@@ -433,12 +434,16 @@ namespace IxteRel
                 grap.DrawImage(bmpWave1, new Point(0,0));
                 grap.DrawImage(bmpXAxis, new Point(0, bmpWave1.Height));
                 grap.DrawImage(bmpSimpile, new Point(0, bmpWave1.Height + bmpXAxis.Height));
+                bmpWave1.Dispose();
+                bmpXAxis.Dispose();
+                bmpSimpile.Dispose();
             }
             else
             {
                 Bitmap bmpWave1 = new Bitmap(imageWidth, imageHeight);
                 exportWave(bmpWave1, chanel, showAll, showTop, showBottom, listDrawPoints);
                 grap.DrawImage(bmpWave1, new Point(0, 0));
+                bmpWave1.Dispose();
             }
 
             grap.Dispose();
@@ -449,7 +454,7 @@ namespace IxteRel
         public void ExportBitmap(int imageWidth, int imageHeight, int showAll
               , bool showSimpile, bool showTop, bool showBottom)
         {
-            if (FileType == EFileType.ANTR) EMFPath = FileName.Replace(".LOGX", ".emf");
+            if (FileType == EFileType.ANTR) EMFPath = Path.ChangeExtension(FileName, ".emf");
             // The old metafile is removed before it is written again.
             File.Delete(EMFPath); // 删除旧文件
 
@@ -481,7 +486,9 @@ namespace IxteRel
                 grap.DrawImage(bmpWave1, new Point(0, 0));
                 grap.DrawImage(bmpXAxis, new Point(0, bmpWave1.Height));
                 grap.DrawImage(bmpSimpile, new Point(0, bmpWave1.Height + bmpXAxis.Height));
-
+                bmpWave1.Dispose();
+                bmpXAxis.Dispose();
+                bmpSimpile.Dispose();
             }
             else
             {
@@ -492,11 +499,15 @@ namespace IxteRel
 
                 grap.DrawImage(bmpWave1, new Point(0, 0));
                 grap.DrawImage(bmpXAxis, new Point(0, bmpWave1.Height));
+                bmpWave1.Dispose();
+                bmpXAxis.Dispose();
             }
 
             grap.Save();
             grap.Dispose();
             mf.Dispose();
+            g1.Dispose();
+            bmpWave.Dispose();
         }
 
         //导出波形图片
@@ -547,6 +558,12 @@ namespace IxteRel
             int height = bmp.Height;
             Graphics grap = Graphics.FromImage(bmp);
             grap.Clear(Color.White);
+            // A flat channel gives no draw points, so its band stays blank.
+            if (listDrawPoints.Count == 0)
+            {
+                grap.Dispose();
+                return;
+            }
 
             using (Pen pen = new Pen(Color.Black, 1))
             {
@@ -619,6 +636,11 @@ namespace IxteRel
             int height = bmp.Height;
             Graphics grap = Graphics.FromImage(bmp);
             grap.Clear(Color.White);
+            if (listDrawPoints.Count == 0)
+            {
+                grap.Dispose();
+                return;
+            }
 
             float xTopPos = (listDrawPoints[curChanel.AnchorTopPos]).X;
             float xBtmPos = (listDrawPoints[curChanel.AnchorBtmPos]).X;
@@ -776,7 +798,7 @@ namespace IxteRel
             float width = imageWidth * t;
             float height = imageHeight * t;
             
-            if (FileType == EFileType.ANTR) EMFPath = FileName.Replace(".LOGX", ".emf");
+            if (FileType == EFileType.ANTR) EMFPath = Path.ChangeExtension(FileName, ".emf");
            
             List<PointF> listDrawPoints = new List<PointF>();
           
@@ -831,6 +853,9 @@ namespace IxteRel
 
             metaGraphics.Save();
             metaGraphics.Dispose();
+            mf.Dispose();
+            g1.Dispose();
+            bmpWave.Dispose();
 
             return;
         }
@@ -922,7 +947,7 @@ namespace IxteRel
                     grap.DrawLine(pen, x, -rect.Y,
                         x, -rect.Y + rect.Height);
                 }
-                if (showBottom && curChanel.AnchorTopPos < listDrawPoints.Count)
+                if (showBottom && curChanel.AnchorBtmPos < listDrawPoints.Count)
                 {
                     x = listDrawPoints[curChanel.AnchorBtmPos].X;
                     grap.DrawLine(pen, x,-rect.Y ,

@@ -881,7 +881,7 @@ namespace IxteRel
             this.AnchorBtmPos = this.calPointIndex(3) - this.AnchorTopPos + this.AnchorFreePos;
             // The bottom point is clamped near the end of the curve so later indexing stays in
             // range.
-            this.AnchorBtmPos = this.AnchorBtmPos > this.CurDataX.Count ? this.CurDataX.Count - 2 : this.AnchorBtmPos;
+            this.AnchorBtmPos = this.AnchorBtmPos >= this.CurDataX.Count ? this.CurDataX.Count - 2 : this.AnchorBtmPos;
             // Gradient amplification is reset to cover the whole bolt from top to bottom.
             this.ExpStartPoint = this.AnchorTopPos;
             this.ExpEndPoint = this.AnchorBtmPos;
@@ -1250,7 +1250,7 @@ namespace IxteRel
             // shifts. For example, MoveLRCounter 3 and index 5 give backup index 8. The result is
             // clamped to 0 and to the last current index, so callers always get an index they can
             // use.
-            int retVal = (curPointIndex + this.MoveLRCounter) % this.BakDataX.Count;
+            int retVal = curPointIndex + this.MoveLRCounter;
             if (retVal < 0)
             {
                 return 0;

@@ -1443,10 +1443,12 @@ namespace IxteRel
             float destImageHeight = imageHeight * convertToMM;
             string filePath = createEmfPath();
             List<PointF> listDrawPoints = new List<PointF>();
-            Graphics destTemp = Graphics.FromImage(new Bitmap((int)(imageWidth * valConvert), (int)(imageHeight * valConvert), System.Drawing.Imaging.PixelFormat.Format24bppRgb));
+            Bitmap destBitmap = new Bitmap((int)(imageWidth * valConvert), (int)(imageHeight * valConvert), System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+            Graphics destTemp = Graphics.FromImage(destBitmap);
             // Page units are millimetres, so all the rectangles and the fixed heights of 5 mm and
             // 15 mm below are in millimetres.
-            Graphics grap = Graphics.FromImage(new System.Drawing.Imaging.Metafile(filePath, destTemp.GetHdc()));
+            System.Drawing.Imaging.Metafile metafile = new System.Drawing.Imaging.Metafile(filePath, destTemp.GetHdc());
+            Graphics grap = Graphics.FromImage(metafile);
             destTemp.ReleaseHdc();
             grap.PageUnit = GraphicsUnit.Millimeter;
             grap.Clear(Color.White);
@@ -1484,10 +1486,13 @@ namespace IxteRel
                 RectangleF xAxisRect = new RectangleF(0, waveRect.Y + waveRect.Height, destImageWidth, destImageHeight * 1 / 10);
                 exportXAxis(curWaveData, grap, xAxisRect, listDrawPoints);
             }
-            // The metafile is only finished once the Graphics is disposed. The path is returned
-            // after that.
+            // The metafile is only finished once the Graphics and the metafile are disposed. The
+            // path is returned after that.
             grap.Save();
             grap.Dispose();
+            metafile.Dispose();
+            destTemp.Dispose();
+            destBitmap.Dispose();
             return filePath;
         }
         /// <summary>
@@ -1509,8 +1514,10 @@ namespace IxteRel
             float destImageHeight = imageHeight * convertToMM;
             string filePath = createEmfPath();
             List<PointF> listDrawPoints = new List<PointF>();
-            Graphics destTemp = Graphics.FromImage(new Bitmap((int)(imageWidth * valConvert), (int)(imageHeight * valConvert), System.Drawing.Imaging.PixelFormat.Format24bppRgb));
-            Graphics grap = Graphics.FromImage(new System.Drawing.Imaging.Metafile(filePath, destTemp.GetHdc()));
+            Bitmap destBitmap = new Bitmap((int)(imageWidth * valConvert), (int)(imageHeight * valConvert), System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+            Graphics destTemp = Graphics.FromImage(destBitmap);
+            System.Drawing.Imaging.Metafile metafile = new System.Drawing.Imaging.Metafile(filePath, destTemp.GetHdc());
+            Graphics grap = Graphics.FromImage(metafile);
             destTemp.ReleaseHdc();
             grap.PageUnit = GraphicsUnit.Millimeter;
             grap.Clear(Color.White);
@@ -1544,6 +1551,9 @@ namespace IxteRel
             }
             grap.Save();
             grap.Dispose();
+            metafile.Dispose();
+            destTemp.Dispose();
+            destBitmap.Dispose();
             return filePath;
         }
         /// <summary>
@@ -1856,14 +1866,17 @@ namespace IxteRel
                             // A second, independent scale runs from the top marker to the free
                             // marker over ExposedLength + FreeLength metres. It uses the same 4 to
                             // 8 mm spacing rule.
+                            // A span of no length, or a free marker not right of the top marker,
+                            // leaves the spacing as it is, since halving or doubling cannot bring
+                            // it into range.
                             distAloneX = (listDrawPoints[curWave.AnchorFreePos].X - listDrawPoints[curWave.AnchorTopPos].X) / tmpMaxVal;
                             val0 = 1;
-                            while (distAloneX > 8)
+                            while (distAloneX > 8 && !float.IsInfinity(distAloneX))
                             {
                                 distAloneX /= 2;
                                 val0 /= 2;
                             }
-                            while (distAloneX < 4)
+                            while (distAloneX > 0 && distAloneX < 4)
                             {
                                 distAloneX *= 2;
                                 val0 *= 2;
@@ -1934,9 +1947,8 @@ namespace IxteRel
                 grap.FillRectangle(Brushes.White, leftGray, yPos + ySize, rightGray - leftGray, ySize * 3);
                 grap.DrawRectangle(pen, leftGray, yPos + ySize, right - leftGray, ySize * 3);
 
-                // Defects always come from the current wave, even when another wave was passed in
-                // for drawing.
-                List<CAntDefect> defectList = GetCurWaveData().DefectList;
+                // Defects come from the wave being drawn.
+                List<CAntDefect> defectList = curChanel.DefectList;
                 for (int i = 0; i < defectList.Count; ++i)
                 {
                     CAntDefect defect = defectList[i];

@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using CalculationLib;
 using Xunit;
 
@@ -154,6 +157,13 @@ namespace IxteRel.Tests
             Assert.Equal(raw[0], wave.CurDataY[2]);
             wave.MoveLeftOrRight(60);
             Assert.Equal(53, wave.AnchorTopPos);
+
+            // near the end of a left-shifted curve the backup index stops at its last sample
+            var shifted = Wave();
+            shifted.MoveLeftOrRight(5);
+            shifted.PartZoom(1017, 1020, 1);
+            Assert.Equal(raw[1], shifted.BakDataY[1]);
+            Assert.Equal(raw[1022] * 1.05f, shifted.BakDataY[1022], 5);
 
             var data = Open();
             data.WaveList[2].MoveLeftOrRight(-4);
@@ -319,6 +329,87 @@ namespace IxteRel.Tests
                         if (bmp.GetPixel(x, y).GetBrightness() < 0.5f) dark++;
                 Assert.True(dark > 50);
             }
+        }
+
+        [Fact]
+        public void SpectrumPhaseAndEnvelopeTakeACountThatIsNoPowerOfTwo()
+        {
+            // 50 periods in 1000 samples: padded to 1024 points, the peak lies at bin 51.2
+            var sine = Enumerable.Range(0, 1000).Select(i => (float)Math.Sin(2 * Math.PI * 50 * i / 1000)).ToList();
+            var spectrum = new List<float>();
+            CAntAlogrithm.GetSpectrumData(sine, ref spectrum, 10, 1);
+            Assert.Equal(512, spectrum.Count);
+            Assert.InRange(spectrum.IndexOf(spectrum.Max()), 50, 52);
+
+            var phase = new List<float>();
+            CAntAlogrithm.GetPhaseData(sine, ref phase);
+            Assert.Equal(1000, phase.Count);
+            var envelope = new List<float>();
+            CAntAlogrithm.GetReflectExtData(sine, ref envelope);
+            for (int i = 300; i < 700; i += 25) Assert.Equal(1f, envelope[i], 1);
+
+            Assert.Equal(0, CAntAlogrithm.GetPointIndex(new List<float> { 0.5f, 1f }, CAxis.AxisType.AT_Depth, 4000, 0));
+        }
+
+        [Fact]
+        public void BottomPointStaysOnTheCurve()
+        {
+            var wave = Wave();
+            wave.CalTopAndBtmAndEpdPos();
+            // a bolt length whose bottom index comes out exactly at the curve's length
+            int anchoredEnd = 1024 + wave.AnchorTopPos - wave.AnchorFreePos;
+            wave.AnchorLength = wave.ExposedLength + wave.FreeLength + (anchoredEnd - wave.AnchorTopPos) * wave.Interval / 1000 * wave.AnchorSpeed / 1000 / 2 + 0.001f;
+            wave.CalTopAndBtmAndEpdPos();
+            Assert.Equal(1022, wave.AnchorBtmPos);
+        }
+
+        [Fact]
+        public void ExportsDrawAFlatChannelTheLastSampleAndAnEmptyFreeSpan()
+        {
+            var data = Open();
+            var log = new CAntAnalyseLog(data);
+            var flat = log.WaveList[2];
+            flat.BakMaxY = 0;
+            using (var bmp = log.ExportBitmap(flat, 600, 300, 1, true, true, true))
+                Assert.Equal(600, bmp.Width);
+
+            // a bottom marker on the last sample lies past the partial view's points
+            log.GetCurChanelData().AnchorBtmPos = 1023;
+            using (var bmp = new Bitmap(600, 300))
+            using (var g = Graphics.FromImage(bmp))
+            {
+                g.Clear(Color.White);
+                log.ExportImage(g, new RectangleF(0, 0, 600, 300), 0, false, true, true);
+                Assert.Contains(Enumerable.Range(0, 600), x => bmp.GetPixel(x, 272).GetBrightness() < 0.5f);
+            }
+
+            data.GetCurWaveData().ExposedLength = 0;
+            data.GetCurWaveData().FreeLength = 0;
+            File.WriteAllText(CAntGlobal.ConfigPath, "<CAntArgs><XAxisUnit>Length</XAxisUnit></CAntArgs>");
+            try
+            {
+                using (var bmp = new Bitmap(600, 300))
+                using (var g = Graphics.FromImage(bmp))
+                    Assert.True(Task.Run(() => data.ExportImage(g, new RectangleF(0, 0, 600, 300), true, false, true, true, true)).Wait(20000));
+            }
+            finally
+            {
+                File.Delete(CAntGlobal.ConfigPath);
+            }
+        }
+
+        [Fact]
+        public void MetafileExportOfASavedAnalysisKeepsTheRecording()
+        {
+            string path = TestFiles.Recording();
+            var data = new CAntxData(path);
+            data.SaveData();
+            string text = File.ReadAllText(path);
+            var log = new CAntAnalyseLog(new CAntxData(path));
+            Assert.Equal(EFileType.ANTR, log.FileType);
+            log.ExportBitmap(600, 300, 1, true, true, true);
+            Assert.Equal(Path.ChangeExtension(path, ".emf"), log.EMFPath);
+            Assert.Equal(text, File.ReadAllText(path));
         }
     }
 }
