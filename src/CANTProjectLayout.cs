@@ -173,7 +173,7 @@ namespace IxteRel
                 for (int jj = 0; jj < tab.Rows[ii].Paragraphs.Count; jj++)
                 {
                     if (string.IsNullOrEmpty(tab.Rows[ii].Paragraphs[jj].Text))
-                        tab.Rows[ii].RemoveParagraphAt(jj);
+                        tab.Rows[ii].RemoveParagraphAt(jj--);
                 }
                 realRowHeight += tab.Rows[ii].Height;
             }
@@ -298,7 +298,11 @@ namespace IxteRel
 
                 mfGraphics.Save();
                 mfGraphics.Dispose();
+                mf.Dispose();
+                printPageGraph.Dispose();
+                bitmap.Dispose();
             }
+            CurPageIndex = 0;
         }
 
         //print preview
@@ -442,7 +446,7 @@ namespace IxteRel
                     }
                 }
                 pagerect.X = rect.X;
-                pagerect.Y += h;
+                pagerect.Y += h * colLineNum;
                 height += h * colLineNum;
                 i++;
             }

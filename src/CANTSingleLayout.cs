@@ -131,15 +131,19 @@ namespace IxteRel
             // The measured row uses the wave analysis results. Lr is derived the same way as for
             // the design row.
             string[] strArrTre = new string[] { CAntGlobal.AnchorTypeDesc[wavedata.AnchorType],Datalist[index].ProjInf.AnchorDiameter, wavedata.AnchorLength.ToString("F2"), wavedata.ExposedLength.ToString("F2"), (wavedata.AnchorLength - wavedata.ExposedLength).ToString("F2"), wavedata.Compactness.ToString("F1"), "" };
-            int cunit = 0; int fcount = 0;
+            int cunit = 0; int fcount = 0; int layoutrow = 0;
             for (int index_row = 0; index_row < totalrow; index_row++)
             {
-                // Rows above the fixed seven are header fields. Row index_row of the table is
-                // taken to line up with layout row index_row here, while the values are filled in
-                // later by a separate counter.
+                // Rows above the fixed seven are header fields. Layout rows without a field get
+                // no table row, as with the values filled in later, so table row index_row lines
+                // up with the index_row-th layout row that has a field.
                 if (index_row < totalrow - 7)//数据项
                 {
-                    int thecol = this.Tables[index].Rows[index_row].Cells.Count;
+                    while (!this.Tables[index].Rows[layoutrow].Cells.Exists(cell => !string.IsNullOrEmpty(cell.FieldName)))
+                    {
+                        layoutrow++;
+                    }
+                    int thecol = this.Tables[index].Rows[layoutrow++].Cells.Count;
                     // The number of layout cells decides the pairing. Each field takes a label
                     // cell and a value cell, and the last value cell is widened over the remaining
                     // columns, so 1 field uses columns 0 and 1-7, 2 fields use 0,1,2 and 3-7, and
@@ -294,7 +298,6 @@ namespace IxteRel
                             {
                                 paragraph.Append(strArrFir[index_paragraph - 1]);
                                 table.Rows[index_row].Height = firheight * 0.3f;
-                                cunit++;
                             }
                             else
                             {
@@ -323,6 +326,7 @@ namespace IxteRel
                         table.Rows[index_row].Cells[index_paragraph].Width = col27;
                     }
                     fcount++;
+                    cunit = fcount / 2;
                 }
             }
             // Column 0 of each parameter pair is merged vertically into one cell so it can hold
@@ -411,10 +415,12 @@ namespace IxteRel
                 // This converts A4 size in millimetres to pixels. At 96 dpi that is 793 × 1122.
                 int width = (int)(210 * dpiY / 25.4);
                 int height = (int)(297 * dpiY / 25.4);
-                System.Drawing.Graphics baseGraphics = Graphics.FromImage(new Bitmap(width, height, PixelFormat.Format24bppRgb));
+                Bitmap baseBitmap = new Bitmap(width, height, PixelFormat.Format24bppRgb);
+                System.Drawing.Graphics baseGraphics = Graphics.FromImage(baseBitmap);
                 // The metafile uses the bitmap's device context as its reference device, so its
                 // frame follows the A4 size computed above.
-                System.Drawing.Graphics newGraphics = Graphics.FromImage(new Metafile(destPath, baseGraphics.GetHdc()));
+                Metafile metafile = new Metafile(destPath, baseGraphics.GetHdc());
+                System.Drawing.Graphics newGraphics = Graphics.FromImage(metafile);
                 baseGraphics.ReleaseHdc();
                 newGraphics.Clear(Color.White);
                 newGraphics.DrawRectangle(Pens.White, 0, 0, width, height);
@@ -427,11 +433,15 @@ namespace IxteRel
                 this.PrintFooter(ref newGraphics);
                 this.PrintPageNum(ref newGraphics);
                 // The helpers draw the record at CurPageIndex, so it is advanced after each file
-                // to reach the next record.
+                // to reach the next record, and goes back to 0 after the last one, as in printing.
                 this.CurPageIndex++;
                 newGraphics.Save();
                 newGraphics.Dispose();
+                metafile.Dispose();
+                baseGraphics.Dispose();
+                baseBitmap.Dispose();
             }
+            this.CurPageIndex = 0;
         }
 
         // 功能描述：打印预览

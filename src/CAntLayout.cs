@@ -69,7 +69,7 @@ namespace IxteRel
                 document.AddHeaders();
                 headerOdd = document.Headers.odd;
 
-                if (headerOdd == null)
+                if (headerOdd.Paragraphs.Count == 0)
                 { 
                     headerOdd.InsertParagraph(); 
                 }
@@ -90,7 +90,7 @@ namespace IxteRel
                 document.AddFooters();
                 footerOdd = document.Footers.odd;
 
-                if (footerOdd == null)
+                if (footerOdd.Paragraphs.Count == 0)
                 {
                     footerOdd.InsertParagraph(); 
 

@@ -13,9 +13,10 @@ namespace IxteRel
             try
             {
                 IFormatter formatter = new BinaryFormatter();
-                Stream fs = new FileStream(layoutname, FileMode.Open, FileAccess.Read);
-                layout = formatter.Deserialize(fs) as CANTProjectLayout;
-                fs.Close();
+                using (Stream fs = new FileStream(layoutname, FileMode.Open, FileAccess.Read))
+                {
+                    layout = formatter.Deserialize(fs) as CANTProjectLayout;
+                }
             }
             catch (Exception)
             {
@@ -31,10 +32,10 @@ namespace IxteRel
             try
             {
                 IFormatter formatter = new BinaryFormatter();
-                Stream streams = new FileStream(layoutname, FileMode.Create, FileAccess.Write);
-
-                formatter.Serialize(streams, layout);
-                streams.Close();
+                using (Stream streams = new FileStream(layoutname, FileMode.Create, FileAccess.Write))
+                {
+                    formatter.Serialize(streams, layout);
+                }
             }
             catch (Exception)
             {

@@ -11,9 +11,9 @@ namespace IxteRel {
 
 			try {
 				IFormatter bf = new BinaryFormatter();
-				FileStream fs = new FileStream(fpath, FileMode.Open, FileAccess.Read);
-				layout = bf.Deserialize(fs) as CANTSingleLayout;
-				fs.Close();
+				using (FileStream fs = new FileStream(fpath, FileMode.Open, FileAccess.Read)) {
+					layout = bf.Deserialize(fs) as CANTSingleLayout;
+				}
 			} catch (System.Exception) {
 				layout = null;
 				return false;
@@ -27,9 +27,10 @@ namespace IxteRel {
             try
             {
                 BinaryFormatter bf = new BinaryFormatter();
-                FileStream fs = new FileStream(fpath, FileMode.Create, FileAccess.Write);
-                bf.Serialize(fs, layout);
-                fs.Close();
+                using (FileStream fs = new FileStream(fpath, FileMode.Create, FileAccess.Write))
+                {
+                    bf.Serialize(fs, layout);
+                }
             }
             catch (Exception)
             {

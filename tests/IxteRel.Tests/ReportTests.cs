@@ -41,33 +41,49 @@ namespace IxteRel.Tests
             return string.Concat(element.Descendants<W.Text>().Select(t => t.Text));
         }
 
+        // a layout row without a field gets no row in the Word table
+        static CAntLayout WithARowWithoutAField(CAntLayout layout)
+        {
+            layout.Tables.ForEach(table => table.Rows.Insert(0, new CHeaderRow { CellCount = 1, Cells = { new CRowCell("说明", "") } }));
+            return layout;
+        }
+
         [Fact]
         public void SingleReportOfTwoRecordsInWord()
         {
             using (var form = StartWith(2))
-            using (var document = ExportWord(Report(form, EReportType.Single)))
             {
-                var body = document.MainDocumentPart.Document.Body;
-                var tables = body.Elements<W.Table>().ToList();
-                Assert.Equal(2, tables.Count);
-                Assert.Equal(2, body.Elements<W.Paragraph>().Count(p => TextOf(p) == "锚杆检测报告"));
-                for (int i = 0; i < 2; i++)
+                var layout = WithARowWithoutAField(Report(form, EReportType.Single));
+                layout.Datalist.ForEach(data => data.GetCurWaveData().Compactness = 90);
+                using (var document = ExportWord(layout))
                 {
-                    string text = TextOf(tables[i]);
-                    Assert.Contains("工程名称", text);
-                    Assert.Contains("测试工程", text);
-                    Assert.Contains("A-0" + (i + 1), text);
-                    Assert.Contains(Properties.Resources.String80, text);
-                    Assert.Contains(Properties.Resources.String83, text);
-                    Assert.Contains(Properties.Resources.String84, text);
-                    Assert.Contains(Properties.Resources.String137 + "10.00m", text);
-                    Assert.Contains(CAntGlobal.AnchorTypeDesc[1], text);
-                    Assert.Single(tables[i].Descendants<W.Drawing>());
+                    var body = document.MainDocumentPart.Document.Body;
+                    var tables = body.Elements<W.Table>().ToList();
+                    Assert.Equal(2, tables.Count);
+                    Assert.Equal(2, body.Elements<W.Paragraph>().Count(p => TextOf(p) == "锚杆检测报告"));
+                    for (int i = 0; i < 2; i++)
+                    {
+                        string text = TextOf(tables[i]);
+                        Assert.Contains("工程名称", text);
+                        Assert.Contains("测试工程", text);
+                        Assert.Contains("A-0" + (i + 1), text);
+                        Assert.Contains(Properties.Resources.String80, text);
+                        Assert.Contains(Properties.Resources.String83, text);
+                        Assert.Contains(Properties.Resources.String84, text);
+                        Assert.Contains(Properties.Resources.String137 + "10.00m", text);
+                        Assert.Contains(CAntGlobal.AnchorTypeDesc[1], text);
+                        Assert.Single(tables[i].Descendants<W.Drawing>());
+                        var rows = tables[i].Elements<W.TableRow>().ToList();
+                        Assert.StartsWith("工程名称", TextOf(rows[0]));
+                        // the design values, with their compactness of 100.0, come before the measured ones
+                        Assert.EndsWith("10.000.509.50100.0", TextOf(rows[rows.Count - 5]));
+                        Assert.EndsWith("90.0", TextOf(rows[rows.Count - 3]));
+                    }
+                    Assert.Equal("锚杆无损检测", TextOf(document.MainDocumentPart.HeaderParts.Single().Header));
+                    var footer = document.MainDocumentPart.FooterParts.Single().Footer;
+                    Assert.Contains(footer.Descendants<W.SimpleField>(), f => f.Instruction.Value.Trim() == "PAGE");
+                    Assert.StartsWith(Properties.Resources.String72, TextOf(footer));
                 }
-                Assert.Equal("锚杆无损检测", TextOf(document.MainDocumentPart.HeaderParts.Single().Header));
-                var footer = document.MainDocumentPart.FooterParts.Single().Footer;
-                Assert.Contains(footer.Descendants<W.SimpleField>(), f => f.Instruction.Value.Trim() == "PAGE");
-                Assert.StartsWith(Properties.Resources.String72, TextOf(footer));
             }
         }
 
@@ -142,12 +158,17 @@ namespace IxteRel.Tests
                 Assert.Equal(before + 1, Directory.GetFiles(pdfs).Length);
 
                 string folder = Path.GetDirectoryName(TestFiles.Recording());
-                Report(form, EReportType.Single).ExportToEmf(Path.Combine(folder, "single.emf"));
-                Report(form, EReportType.Project).ExportToEmf(Path.Combine(folder, "project.emf"));
+                var single = Report(form, EReportType.Single);
+                single.ExportToEmf(Path.Combine(folder, "single.emf"));
+                // a second export starts again at the first record and page
+                single.ExportToEmf(Path.Combine(folder, "single.emf"));
+                var project = Report(form, EReportType.Project);
+                project.ExportToEmf(Path.Combine(folder, "project.emf"));
+                project.ExportToEmf(Path.Combine(folder, "again.emf"));
                 // libgdiplus takes the code's backslash as part of the file name
                 var names = Directory.GetFiles(folder).Concat(Directory.GetFiles(Path.GetDirectoryName(folder), Path.GetFileName(folder) + "*"))
                     .Select(f => f.Substring(f.LastIndexOfAny(new[] { '/', '\\' }) + 1)).Where(n => n.EndsWith(".emf")).OrderBy(n => n);
-                Assert.Equal(new[] { "project_1.emf", "single_A-01.emf", "single_A-02.emf" }, names);
+                Assert.Equal(new[] { "again_1.emf", "project_1.emf", "single_A-01.emf", "single_A-02.emf" }, names);
             }
         }
 
