@@ -135,6 +135,8 @@ namespace IxteRel
                     {
                         Directory.CreateDirectory(str);
                     }
+                    // A batch that ended in an error left its count behind, so each batch counts from 0.
+                    this._totalloadSuccecs = 0;
                     this._totalSelectFile = this.lvFileList.CheckedItems.Count;
                     this.lblSuccesCount.Text = string.Format("{0}/{1}", this._totalloadSuccecs, this._totalSelectFile);
                     this.Loading = true;
@@ -279,6 +281,10 @@ namespace IxteRel
             string errorStr = "";
             string prjName = this.cbxProject.SelectedItem.ToString();
             List<ANTFileInfo> lst = this.loadFileList(this.DevNo, prjName, out errorStr);
+            if (!string.IsNullOrEmpty(errorStr))
+            {
+                MessageBox.Show(errorStr);
+            }
             this.lvFileList.BeginUpdate();
             this.lvFileList.Items.Clear();
             for (int i = 0; i < lst.Count; i++)

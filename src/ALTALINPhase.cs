@@ -69,6 +69,8 @@ namespace IxteRel
             {
                 // The paint handlers read the wave through _curAntxData on every repaint, so it is
                 // taken once here.
+                // The handlers leave the previous controller, so a later Reset does not add them twice.
+                this.unregisterObserverEvent();
                 _controller = (CAntController)ctrl;
                 _curAntxData = _controller.CurAntxData;
                 this.registerObserverEvent();
@@ -166,15 +168,14 @@ namespace IxteRel
                     
                     for (int i = 0, n=temp.Count; i < n; i++)
                     {
-                        pointList.Add(new PointF(x, y));
-                        x += 1.0f / _usPerPixel;
-                        // Each point takes the value set on the previous pass, so points 0 to
-                        // AnchorTopPos + 1 stay on the zero line and point i + 1 shows
+                        // Points 0 to AnchorTopPos stay on the zero line and point i shows
                         // dataList[i].
                         if (i > waveObj.AnchorTopPos)
                         {
                             y = baseHeight - (dataList[i] * _dbPerPixel);
                         }
+                        pointList.Add(new PointF(x, y));
+                        x += 1.0f / _usPerPixel;
                     }
 
                     pCoodinatePen.DashStyle = DashStyle.Solid;
@@ -215,6 +216,10 @@ namespace IxteRel
                         case EFillType.NoFill://不填充
                             break;
                     }
+                    gp.Dispose();
+                    round.Dispose();
+                    clipwork.Dispose();
+                    clipunder.Dispose();
 
 
 
@@ -361,8 +366,9 @@ namespace IxteRel
 
             //X原点坐标计算
             float baseX = (0 - firstX) * altPerPixel;
-            // Pixels from the X origin to the bottom strip's right edge, less the right strip.
-            float allDistance = pictureBoxBottom.Width - 1 - baseX-pictureBoxRight.Width; //X轴可表达的距离
+            // Pixels from the X origin to the graph's right edge: the bottom strip less the left
+            // and right strips, so a tick step matches the curve's pixels per X unit.
+            float allDistance = pictureBoxBottom.Width - 1 - baseX-pictureBoxRight.Width - pictureBoxLeft.Width; //X轴可表达的距离
             // Pixels per X unit: 499 px with lastX 100 give 4.99, doubled to 19.96 with _range 4.
             _minXInterval = allDistance / lastX; //原点到最右端的距离single长宽表示时间
 
@@ -403,6 +409,22 @@ namespace IxteRel
             _controller.ExpandMultipleChangedEvent += new CAntController.ExpandMultipleChangedEventHandler(ExpandMultipleChanged);
             _controller.WaveRefreshEvent += new CAntController.WaveRefreshEventHandler(WaveRefresh);
             _controller.UnredoEvent += new CAntController.UnredoEventEventHandler(UnredoEvent);
+        }
+
+        private void unregisterObserverEvent()
+        {
+            if (_controller == null)
+            {
+                return;
+            }
+
+            _controller.BaseLinePosChangedEvent -= BaseLinePosChanged;
+            _controller.MouseMovingEvent -= MouseMoving;
+            _controller.FillTypeChangedEvent -= FillTypeChanged;
+            _controller.XAxisUnitChangedEvent -= XAxisUnitChanged;
+            _controller.ExpandMultipleChangedEvent -= ExpandMultipleChanged;
+            _controller.WaveRefreshEvent -= WaveRefresh;
+            _controller.UnredoEvent -= UnredoEvent;
         }
 
         #region 观察者函数实现

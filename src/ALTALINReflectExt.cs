@@ -62,6 +62,8 @@ namespace IxteRel
             {
                 // A controller of another type throws here, and the catch leaves the earlier
                 // controller and data in place.
+                // The handlers leave the previous controller, so a later Reset does not add them twice.
+                unregisterObserverEvent();
                 _controller = (CAntController) ctrl;
                 // The data object is read only here, so paints use it until the next Reset.
                 _curAntxData = _controller.CurAntxData;
@@ -332,7 +334,8 @@ namespace IxteRel
 
             //获得顶部波形的左边坐标
             var xOffset = pictureBoxBottom.Width - 1 - pointX; //获得底部偏移量
-            var xOffsetRight = xOffset - pictureBoxRight.Width;
+            // The left and right strips are not part of the graph, whose scale the ticks follow.
+            var xOffsetRight = xOffset - pictureBoxRight.Width - pictureBoxLeft.Width;
 
             //一个小刻度代表多少微秒
             _minXInterval = xOffsetRight/curXCoorEnd;
@@ -382,6 +385,22 @@ namespace IxteRel
             _controller.ExpandMultipleChangedEvent += ExpandMultipleChanged;
             _controller.WaveRefreshEvent += WaveRefresh;
             _controller.UnredoEvent += UnredoEvent;
+        }
+
+        private void unregisterObserverEvent()
+        {
+            if (_controller == null)
+            {
+                return;
+            }
+
+            _controller.BaseLinePosChangedEvent -= BaseLinePosChanged;
+            _controller.MouseMovingEvent -= MouseMoving;
+            _controller.FillTypeChangedEvent -= FillTypeChanged;
+            _controller.XAxisUnitChangedEvent -= XAxisUnitChanged;
+            _controller.ExpandMultipleChangedEvent -= ExpandMultipleChanged;
+            _controller.WaveRefreshEvent -= WaveRefresh;
+            _controller.UnredoEvent -= UnredoEvent;
         }
 
         //当基准线位置被改变

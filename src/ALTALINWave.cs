@@ -154,6 +154,10 @@ namespace IxteRel
                     default:
                         break;
                 }
+                pg.Dispose();
+                区域.Dispose();
+                正区域.Dispose();
+                负区域.Dispose();
                 // 2.绘制坐标
                 g.DrawLine(pen, 0, (hei - 1) / 2f, wid, (hei - 1) / 2f);
                 // 3.绘制波形
@@ -167,7 +171,7 @@ namespace IxteRel
                     // Vertical grid lines step outward in both directions from the anchor top, so
                     // one always falls on it.
                     float x = _listDrawPoints[_curWaveData.AnchorTopPos].X;
-                    while (x > pictureBoxLeft.Width)
+                    while (x > 0)
                     {
                         g.DrawLine(p, x, 0, x, hei);
                         x -= _minXInterval;
@@ -193,6 +197,7 @@ namespace IxteRel
                         g.DrawLine(p, 0, y, wid, y);
                         y += _minXInterval;
                     }
+                    p.Dispose();
                 }
                 g.SmoothingMode = SmoothingMode.None;
                 if (_curWaveData != null)
@@ -380,6 +385,7 @@ namespace IxteRel
                             LinearGradientBrush brush1 = new LinearGradientBrush(new Rectangle(0, 0, wid, hei),
                                                                _backColorStart, _backColorEnd1, 90, false);
                             g.FillRectangle(brush1, new RectangleF(0, 0, endX, hei));// 填充背景
+                            brush1.Dispose();
                         }
                         else
                             g.FillRectangle(brush, new RectangleF(0, 0, endX, hei));
@@ -390,12 +396,14 @@ namespace IxteRel
                         // tick.
                         float factor = (_listDrawPoints[_curWaveData.AnchorFreePos].X - _listDrawPoints[_curWaveData.AnchorTopPos].X) / length;
                         float tmpRange = 1;
-                        while (factor > 30)
+                        // A span of no length, or a free point not right of the top point, leaves
+                        // the factor as it is, since halving or doubling cannot bring it into range.
+                        while (factor > 30 && !float.IsInfinity(factor))
                         {
                             factor /= 2;
                             tmpRange /= 2;
                         }
-                        while (factor < 15)
+                        while (factor > 0 && factor < 15)
                         {
                             factor *= 2;
                             tmpRange *= 2;
@@ -581,7 +589,7 @@ namespace IxteRel
         {
             if (_controller == null)
                 return;
-            Point pt = this.PointToScreen(e.Location);
+            Point pt = pictureBoxGraph.PointToScreen(e.Location);
             // Places the menu 20 px right of the cursor.
             pt.X += 20;
             if (e.Button == MouseButtons.Right)

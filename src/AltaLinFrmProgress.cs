@@ -11,16 +11,16 @@ namespace IxteRel
             this.InitializeComponent();
            
             // Maximum is set first so the Minimum and Value assigned next are checked against the
-            // new upper bound.
+            // new upper bound. The count starts at Minimum too.
             pbExport.Maximum = _Maximum;
-            pbExport.Value = pbExport.Minimum = _Minimum;
+            pbExport.Value = pbExport.Minimum = _curValue = _Minimum;
         }
 
         public void Run()
         {
-            // Value stops at Maximum - 1; DoEvents still runs on every call so the dialog keeps
+            // Value stops at Maximum; DoEvents still runs on every call so the dialog keeps
             // painting.
-            if(_curValue + 1 < pbExport.Maximum)
+            if(_curValue < pbExport.Maximum)
             {
                 _curValue++;
                 pbExport.Value = _curValue;

@@ -51,6 +51,8 @@ namespace IxteRel
             {
                 // Any exception here, including a wrong controller type, is swallowed. Fields keep
                 // whatever had been assigned before the failure.
+                // The handlers leave the previous controller, so a later Reset does not add them twice.
+                unregisterObserverEvent();
                 _controller = (CAntController)ctrl;
                 _curAntxData = _controller.CurAntxData;
 
@@ -157,6 +159,8 @@ namespace IxteRel
                 Region r = new Region(path);
                 if (_fillType != EFillType.NoFill)
                     g.FillRegion(Brushes.Blue, r);
+                r.Dispose();
+                path.Dispose();
 
                 //画鼠标所在的位置
                 pen.Color = Color.Black;
@@ -271,8 +275,8 @@ namespace IxteRel
             int index = units.Count() - 1;
             // This walks down from the largest step and stops at the first one that still gives at
             // least five intervals. For example, dataLen 12500: 5000 gives 2.5, so it moves on;
-            // 2500 gives exactly 5, so it stops there.
-            while (index >= 0 && dataLen / units[index] < 5)
+            // 2500 gives exactly 5, so it stops there. Below 50 it stops at the smallest step.
+            while (index > 0 && dataLen / units[index] < 5)
             { index--; }
 
             // Convert.ToInt32 rounds rather than truncates. For 12500 / 2500 this gives 5 major
@@ -466,6 +470,19 @@ namespace IxteRel
 
             //撤销与恢复
             _controller.UnredoEvent += UnredoEvent;
+        }
+
+        private void unregisterObserverEvent()
+        {
+            if (_controller == null)
+                return;
+
+            _controller.BaseLinePosChangedEvent -= BaseLinePosChanged;
+            _controller.MouseMovingEvent -= MouseMoving;
+            _controller.FillTypeChangedEvent -= FillTypeChanged;
+            _controller.ExpandMultipleChangedEvent -= ExpandMultipleChanged;
+            _controller.WaveRefreshEvent -= WaveRefresh;
+            _controller.UnredoEvent -= UnredoEvent;
         }
 
         //撤销与恢复

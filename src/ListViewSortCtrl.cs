@@ -153,11 +153,11 @@ namespace IxteRel
                 }
                 else if (isNum)
                 {
-                    int nu;
-                    // A digit run too large for int fails to parse and pads to ten zeros.
-                    int.TryParse(num,out nu);
+                    long nu;
+                    // Runs of up to 19 digits are padded to the same width.
+                    long.TryParse(num,out nu);
                     // parse num to string 
-                    num = String.Format("{0:d10}",nu);
+                    num = String.Format("{0:d19}",nu);
                     ptnum = ptnum + num + tmp;
                     num = "";
                     isNum = false;

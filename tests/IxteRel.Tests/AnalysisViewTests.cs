@@ -14,6 +14,13 @@ namespace IxteRel.Tests
             return Field<Panel>(form, "pnlAnalysis").Controls.OfType<T>().Single();
         }
 
+        // how many of the view's handlers a controller's mouse event holds
+        static int Subscriptions(CAntController controller, object view)
+        {
+            var handlers = (System.Delegate)typeof(CAntController).GetField("MouseMovingEvent", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(controller);
+            return handlers == null ? 0 : handlers.GetInvocationList().Count(d => d.Target == view);
+        }
+
         [Fact]
         public void SpectrumOfTheCurrentWaveReadsFrequencyAndLengthFromTheBaselineAndMouse()
         {
@@ -25,6 +32,16 @@ namespace IxteRel.Tests
                 var controller = Field<CAntController>(form, "_controller");
                 controller.SetCurWaveIndex(2);
                 Assert.Same(controller.CurAntxData, Field<CAntxData>(spectrum, "_curAntxData"));
+                spectrum.Reset(controller);
+                Assert.Equal(1, Subscriptions(controller, spectrum));
+
+                // a refine factor that puts the full scale below 50 Hz still gets a frequency axis
+                spectrum.SetRefineIndex(400);
+                using (var bmp = new System.Drawing.Bitmap(600, 30))
+                using (var g = System.Drawing.Graphics.FromImage(bmp))
+                    spectrum.GetType().GetMethod("pictureBoxBottom_Paint", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(spectrum, new object[] { null, new PaintEventArgs(g, new System.Drawing.Rectangle(0, 0, 600, 30)) });
+                spectrum.SetRefineIndex(1);
                 Field<PictureBox>(spectrum, "pictureBoxGraph").Refresh();
                 Application.DoEvents();
                 Assert.True(Field<List<float>>(spectrum, "_specData").Count > 0);
@@ -55,6 +72,11 @@ namespace IxteRel.Tests
                     Click(form, menu);
                     Control view = Field<Panel>(form, "pnlAnalysis").Controls[0];
                     var controller = Field<CAntController>(form, "_controller");
+                    // a tick step on the time axis takes as many pixels as the curve gives its time
+                    Field<PictureBox>(view, "pictureBoxBottom").Refresh();
+                    var x = controller.CurAntxData.GetCurWaveData().CurDataX;
+                    float graphPixelsPerUnit = (Field<PictureBox>(view, "pictureBoxGraph").Width - 1) / (x[x.Count - 1] - x[0]);
+                    Assert.Equal(graphPixelsPerUnit, Field<float>(view, "_minXInterval") / Field<float>(view, "_range"), 2);
                     controller.SetCurWaveBaseLinePos(300, 210);
                     controller.MouseMoving(250);
                     Assert.Equal(210f, Field<float>(view, "_baseLineX"));
@@ -69,6 +91,8 @@ namespace IxteRel.Tests
                     Assert.NotSame(controller, undone);
                     Assert.Same(undone, Field<CAntController>(view, "_controller"));
                     Assert.Same(undone.CurAntxData, Field<CAntxData>(view, "_curAntxData"));
+                    Assert.Equal(0, Subscriptions(controller, view));
+                    Assert.Equal(1, Subscriptions(undone, view));
                 }
             }
         }

@@ -93,6 +93,14 @@ namespace IxteRel.Tests
                 controller.SetXAxisUnit(1);
                 Assert.All(controller.CurAntxData.WaveList, w => Assert.Equal((int)EAxisUnit.Length, w.XAxisUnit));
                 Assert.Equal(new[] { "wave", "top", "refresh", "refresh", "refresh", "energy", "expand", "refresh", "axis" }, events);
+
+                // a free point on the top point gives the length axis no span, and it still paints
+                wave.AnchorFreePos = wave.AnchorTopPos;
+                var view = Waves(form)[2];
+                var paint = typeof(ALTALINWave).GetMethod("pictureBoxBottom_Paint", BindingFlags.Instance | BindingFlags.NonPublic);
+                using (var bmp = new System.Drawing.Bitmap(view.Width, 30))
+                using (var g = System.Drawing.Graphics.FromImage(bmp))
+                    Assert.True(System.Threading.Tasks.Task.Run(() => paint.Invoke(view, new object[] { null, new PaintEventArgs(g, new System.Drawing.Rectangle(0, 0, view.Width, 30)) })).Wait(10000));
             }
         }
 

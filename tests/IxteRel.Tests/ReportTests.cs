@@ -173,6 +173,16 @@ namespace IxteRel.Tests
         }
 
         [Fact]
+        public void ProgressCountsFromItsMinimum()
+        {
+            using (var progress = new AltaLinFrmProgress(2, 5))
+            {
+                progress.Run();
+                Assert.Equal(string.Format(Properties.Resources.String67, 3, 5), Field<Label>(progress, "lblName").Text);
+            }
+        }
+
+        [Fact]
         public void ALayoutIsSavedAndReadBack()
         {
             File.Delete(CAntGlobal.AnchorLayoutPath + "Default.lyt");
