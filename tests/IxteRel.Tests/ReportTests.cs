@@ -78,6 +78,8 @@ namespace IxteRel.Tests
                         // the design values, with their compactness of 100.0, come before the measured ones
                         Assert.EndsWith("10.000.509.50100.0", TextOf(rows[rows.Count - 5]));
                         Assert.EndsWith("90.0", TextOf(rows[rows.Count - 3]));
+                        Assert.StartsWith(Properties.Resources.String80, TextOf(rows[rows.Count - 6]));
+                        Assert.StartsWith(Properties.Resources.String83, TextOf(rows[rows.Count - 4]));
                     }
                     Assert.Equal("锚杆无损检测", TextOf(document.MainDocumentPart.HeaderParts.Single().Header));
                     var footer = document.MainDocumentPart.FooterParts.Single().Footer;
