@@ -115,25 +115,25 @@ namespace IxteRel
                 };
                 if (dialog.ShowDialog() == DialogResult.OK)
                 {
-                    string str = dialog.SelectedPath;
-                    FileInfo info = new FileInfo(str);
+                    string folder = dialog.SelectedPath;
+                    FileInfo info = new FileInfo(folder);
                     if ((info.Attributes & FileAttributes.Directory) == 0)
                     {
                         if (!Directory.Exists(info.Directory.FullName))
                         {
                             Directory.CreateDirectory(info.Directory.FullName);
                         }
-                        str = info.Directory.FullName;
+                        folder = info.Directory.FullName;
                     }
-                    else if (!Directory.Exists(str))
+                    else if (!Directory.Exists(folder))
                     {
-                        Directory.CreateDirectory(str);
+                        Directory.CreateDirectory(folder);
                     }
-                    string str2 = this.cbxProject.SelectedItem.ToString();
-                    str = str + @"\" + str2 + @"\";
-                    if (!Directory.Exists(str))
+                    string prjName = this.cbxProject.SelectedItem.ToString();
+                    folder = folder + @"\" + prjName + @"\";
+                    if (!Directory.Exists(folder))
                     {
-                        Directory.CreateDirectory(str);
+                        Directory.CreateDirectory(folder);
                     }
                     // A batch that ended in an error left its count behind, so each batch counts from 0.
                     this._totalloadSuccecs = 0;
@@ -142,49 +142,49 @@ namespace IxteRel
                     this.Loading = true;
                     foreach (ListViewItem item in this.lvFileList.CheckedItems)
                     {
-                        ANTFileInfo info3 = item.Tag as ANTFileInfo;
-                        if (info3 != null)
+                        ANTFileInfo fileInfo = item.Tag as ANTFileInfo;
+                        if (fileInfo != null)
                         {
-                            this._curLoadFileName = info3.name;
-                            string path = str + info3.name;
-                            ServiceAPI.DownloadFile(info3.url, path);
+                            this._curLoadFileName = fileInfo.name;
+                            string path = folder + fileInfo.name;
+                            ServiceAPI.DownloadFile(fileInfo.url, path);
                             Thread.Sleep(100);
                         }
                     }
-                    Process.Start("Explorer", "/select,\"" + str + "\"");
+                    Process.Start("Explorer", "/select,\"" + folder + "\"");
                 }
             }
         }
 
         private void btnLogin_Click(object sender, EventArgs e)
         {
-            string str = "";
+            string errorStr = "";
             string devNo = this.tbxDevNo.Text;
             if (string.IsNullOrEmpty(devNo))
             {
                 MessageBox.Show(Properties.Resources.String36);
             }
-            else if (!this.checkMacId(devNo, out str))
+            else if (!this.checkMacId(devNo, out errorStr))
             {
                 this.Login = false;
-                MessageBox.Show(str);
+                MessageBox.Show(errorStr);
             }
             else
             {
                 this.DevNo = devNo;
                 this._antArgs.CloudDevNo = this.DevNo;
-                List<string> source = this.loadPrjList(devNo, out str);
-                if (!string.IsNullOrEmpty(str))
+                List<string> projects = this.loadPrjList(devNo, out errorStr);
+                if (!string.IsNullOrEmpty(errorStr))
                 {
-                    MessageBox.Show(str);
+                    MessageBox.Show(errorStr);
                 }
                 else
                 {
                     this.Login = true;
                     this.cbxProject.Items.Clear();
-                    for (int i = 0; i < source.Count; i++)
+                    for (int i = 0; i < projects.Count; i++)
                     {
-                        this.cbxProject.Items.Add(source[i]);
+                        this.cbxProject.Items.Add(projects[i]);
                     }
                     if (this.cbxProject.Items.Count == 0)
                     {
@@ -203,7 +203,7 @@ namespace IxteRel
         {
             this.btnRefresh.Enabled = false;
             string errorStr = "";
-            List<string> source = this.loadPrjList(this.DevNo, out errorStr);
+            List<string> projects = this.loadPrjList(this.DevNo, out errorStr);
             if (!string.IsNullOrEmpty(errorStr))
             {
                 MessageBox.Show(errorStr);
@@ -212,9 +212,9 @@ namespace IxteRel
             }
             this.Login = true;
             this.cbxProject.Items.Clear();
-            for (int i = 0; i < source.Count; i++)
+            for (int i = 0; i < projects.Count; i++)
             {
-                this.cbxProject.Items.Add(source[i]);
+                this.cbxProject.Items.Add(projects[i]);
             }
             if (this.cbxProject.Items.Count == 0)
             {
@@ -241,39 +241,37 @@ namespace IxteRel
 
         private bool checkMacId(string macId, out string errorStr)
         {
-            bool flag = false;
-            string str4 = string.Format("macId={0}", Uri.EscapeDataString(macId));
+            string data = string.Format("macId={0}", Uri.EscapeDataString(macId));
             List<string> headers = new List<string> {
                 "charset=UTF-8"
             };
             errorStr = "";
             try
             {
-                JObject obj2 = (JObject) JsonConvert.DeserializeObject(this.serverAPI.ExecuteCommand(this._antArgs.CloudServerUrl + c_check_id, headers, str4));
-                if (obj2 == null)
+                JObject response = (JObject) JsonConvert.DeserializeObject(this.serverAPI.ExecuteCommand(this._antArgs.CloudServerUrl + c_check_id, headers, data));
+                if (response == null)
                 {
                     errorStr = Properties.Resources.String33;
                     return false;
                 }
-                if (obj2["code"].ToString() == "0")
+                if (response["code"].ToString() == "0")
                 {
                     return true;
                 }
-                if (obj2["code"].ToString() == "-1")
+                if (response["code"].ToString() == "-1")
                 {
                     errorStr = Properties.Resources.String34;
                 }
                 else
                 {
-                    errorStr = obj2["msg"].ToString();
+                    errorStr = response["msg"].ToString();
                 }
             }
             catch (Exception exception)
             {
                 errorStr = exception.Message;
-                flag = false;
             }
-            return flag;
+            return false;
         }
 
         private void cbxProject_SelectedIndexChanged(object sender, EventArgs e)
@@ -334,14 +332,14 @@ namespace IxteRel
             string data = string.Format("id={0}", id);
             try
             {
-                JObject obj2 = (JObject) JsonConvert.DeserializeObject(this.serverAPI.ExecuteCommand(this._antArgs.CloudServerUrl + c_server_delete, headers, data));
-                if (obj2 == null)
+                JObject response = (JObject) JsonConvert.DeserializeObject(this.serverAPI.ExecuteCommand(this._antArgs.CloudServerUrl + c_server_delete, headers, data));
+                if (response == null)
                 {
                     errorStr = Properties.Resources.String33;
                 }
-                else if (obj2["code"].ToString() != "0")
+                else if (response["code"].ToString() != "0")
                 {
-                    errorStr = obj2["msg"].ToString();
+                    errorStr = response["msg"].ToString();
                 }
             }
             catch (Exception exception)
@@ -380,7 +378,7 @@ namespace IxteRel
         private void downFileLoading(string info)
         {
             this.progressBar.Value = this._totalloadSuccecs;
-            this.percent = float.Parse(info) / ((float) this._curFileSize);
+            this.percent = float.Parse(info) / this._curFileSize;
             this.percent = this.percent * 100f;
             this.lblCurFileName.Text = this._curLoadFileName + "   " + ((int) this.percent).ToString() + "%";
         }
@@ -394,51 +392,50 @@ namespace IxteRel
         private List<ANTFileInfo> loadFileList(string devNo, string prjName, out string errorStr)
         {
             Console.WriteLine(Uri.EscapeDataString(prjName));
-            string data = string.Format("macId={0}&project={1}&pageIndex={2}&pageSize={3}", new object[] { Uri.EscapeDataString(devNo), Uri.EscapeDataString(prjName), 1, 9999 });
+            string data = string.Format("macId={0}&project={1}&pageIndex={2}&pageSize={3}", Uri.EscapeDataString(devNo), Uri.EscapeDataString(prjName), 1, 9999);
             List<string> headers = new List<string> {
                 "charset=UTF-8"
             };
-            List<ANTFileInfo> list2 = new List<ANTFileInfo>();
+            List<ANTFileInfo> files = new List<ANTFileInfo>();
             errorStr = "";
             try
             {
-                JObject obj2 = (JObject) JsonConvert.DeserializeObject(this.serverAPI.ExecuteCommand(this._antArgs.CloudServerUrl + c_server_file, headers, data));
-                if (obj2 == null)
+                JObject response = (JObject) JsonConvert.DeserializeObject(this.serverAPI.ExecuteCommand(this._antArgs.CloudServerUrl + c_server_file, headers, data));
+                if (response == null)
                 {
                     errorStr = Properties.Resources.String33;
-                    return list2;
+                    return files;
                 }
-                if (obj2["code"].ToString() == "0")
+                if (response["code"].ToString() == "0")
                 {
-                    if (obj2["data"] != null)
+                    if (response["data"] != null)
                     {
-                        foreach (JToken token in obj2["data"]["list"].ToArray<JToken>())
+                        foreach (JToken token in response["data"]["list"].ToArray())
                         {
                             string json = token.ToString();
-                            ANTFileInfo item = new ANTFileInfo();
-                            item = JsonHelp.DeserializeObject<ANTFileInfo>(json);
+                            ANTFileInfo item = JsonHelp.DeserializeObject<ANTFileInfo>(json);
                             string url = item.url;
-                            int length = url.LastIndexOf("/");
-                            if (length >= 0)
+                            int slashIndex = url.LastIndexOf("/");
+                            if (slashIndex >= 0)
                             {
-                                string str6 = url.Substring(length + 1);
-                                url = url.Substring(0, length + 1);
-                                item.url = url + Uri.EscapeDataString(str6);
-                                list2.Add(item);
+                                string fileName = url.Substring(slashIndex + 1);
+                                url = url.Substring(0, slashIndex + 1);
+                                item.url = url + Uri.EscapeDataString(fileName);
+                                files.Add(item);
                             }
                         }
                     }
                 }
                 else
                 {
-                    errorStr = obj2["msg"].ToString();
+                    errorStr = response["msg"].ToString();
                 }
-                return list2;
+                return files;
             }
             catch (Exception exception)
             {
                 errorStr = exception.Message;
-                return list2;
+                return files;
             }
         }
 
@@ -448,37 +445,37 @@ namespace IxteRel
             List<string> headers = new List<string> {
                 "charset=UTF-8"
             };
-            List<string> list2 = new List<string>();
+            List<string> projects = new List<string>();
             errorStr = "";
             try
             {
-                JObject obj2 = (JObject) JsonConvert.DeserializeObject(this.serverAPI.ExecuteCommand(this._antArgs.CloudServerUrl + c_server_prj, headers, data));
-                if (obj2 == null)
+                JObject response = (JObject) JsonConvert.DeserializeObject(this.serverAPI.ExecuteCommand(this._antArgs.CloudServerUrl + c_server_prj, headers, data));
+                if (response == null)
                 {
                     errorStr = Properties.Resources.String33;
-                    return list2;
+                    return projects;
                 }
-                if (obj2["code"].ToString() == "0")
+                if (response["code"].ToString() == "0")
                 {
-                    if (obj2["data"] != null)
+                    if (response["data"] != null)
                     {
-                        JToken[] tokenArray = obj2["data"].ToArray<JToken>();
+                        JToken[] tokenArray = response["data"].ToArray();
                         for (int i = 0; i < tokenArray.Length; i++)
                         {
-                            list2.Add(tokenArray[i]["project"].ToString());
+                            projects.Add(tokenArray[i]["project"].ToString());
                         }
                     }
                 }
                 else
                 {
-                    errorStr = obj2["msg"].ToString();
+                    errorStr = response["msg"].ToString();
                 }
-                return list2;
+                return projects;
             }
             catch (Exception exception)
             {
                 errorStr = exception.Message;
-                return list2;
+                return projects;
             }
         }
 
