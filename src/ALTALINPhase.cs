@@ -148,9 +148,9 @@ namespace IxteRel
 
                     //转数据为list
 
-                    int num3= _curAntxData.GetCurWaveData().CurDataY.Count / (1 << _curAntxData.GetCurWaveData().ExpandMultiple);
+                    int count = _curAntxData.GetCurWaveData().CurDataY.Count / (1 << _curAntxData.GetCurWaveData().ExpandMultiple);
                     List<float> temp= new List<float>();
-                    for (int i = 0; i < num3; i++)
+                    for (int i = 0; i < count; i++)
                     {
                         temp.Add(_curAntxData.GetCurWaveData().CurDataY[i]);
                     }
@@ -358,9 +358,9 @@ namespace IxteRel
             //波长时间计算
             List<float> dataXList = new List<float>(_curAntxData.GetCurWaveData().CurDataX);
             List<float> dataYList = new List<float>(_curAntxData.GetCurWaveData().CurDataY);
-            int num= dataXList.Count / (1 << _curAntxData.GetCurWaveData().ExpandMultiple);
+            int count = dataXList.Count / (1 << _curAntxData.GetCurWaveData().ExpandMultiple);
             float firstX = dataXList[0];
-            float lastX = dataXList[num - 1];
+            float lastX = dataXList[count - 1];
             float waveLen = lastX - firstX;
             float altPerPixel = (pictureBoxGraph.Width - 1) / waveLen;
 

@@ -537,7 +537,7 @@ namespace IxteRel
             Ci = listY[0];
             float Bi = listY[1];
             // The first two outputs are seeded with the earlier samples taken as zero. listY[0] is
-            // overwritten first, so line 485 uses the filtered value, and Ci keeps the raw one.
+            // overwritten first, so listY[1] is computed from the filtered value, and Ci keeps the raw one.
             listY[0] = A1 * listY[0];
             listY[1] = A2 * listY[0] + A1 * (listY[1] - 2 * Ci);
             float Ai;

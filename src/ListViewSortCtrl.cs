@@ -129,8 +129,8 @@ namespace IxteRel
 
 
         /// <summary>
-        /// Zero-pads each run of digits to ten characters, so "A12B3" becomes
-        /// "A0000000012B0000000003" and "item2" sorts before "item10".
+        /// Zero-pads each run of digits to nineteen characters, so "item2" sorts before
+        /// "item10".
         /// </summary>
         private string getText(string text)
         {
@@ -145,8 +145,8 @@ namespace IxteRel
                 string tmp = "";
                 if (i != text.Length)
                     tmp = text.Substring(i, 1);
-                int num2 = 0;
-                if (int.TryParse(tmp,out num2))
+                int digit = 0;
+                if (int.TryParse(tmp,out digit))
                 {
                     isNum = true;
                     num = num + tmp;
