@@ -413,8 +413,8 @@ namespace IxteRel
                 // file name, in the same folder.
                 string destPath = string.Format("{0}\\{1}_{2}.emf", Path.GetDirectoryName(filename), Path.GetFileNameWithoutExtension(filename), Path.GetFileNameWithoutExtension(this.Datalist[i].FileName));
                 // This converts A4 size in millimetres to pixels. At 96 dpi that is 793 × 1122.
-                int width = (int)(210 * dpiY / 25.4);
-                int height = (int)(297 * dpiY / 25.4);
+                int width = (int)((int)EA4Paper.Width * dpiY / 25.4);
+                int height = (int)((int)EA4Paper.Height * dpiY / 25.4);
                 Bitmap baseBitmap = new Bitmap(width, height, PixelFormat.Format24bppRgb);
                 System.Drawing.Graphics baseGraphics = Graphics.FromImage(baseBitmap);
                 // The metafile uses the bitmap's device context as its reference device, so its
@@ -496,7 +496,7 @@ namespace IxteRel
             graph.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
             graph.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.None;
             graph.Clear(Color.White);
-            // Drawing happens in millimetres, so 210 used below is the A4 width.
+            // Drawing happens in millimetres, the unit of the EA4Paper sizes used below.
             graph.PageUnit = System.Drawing.GraphicsUnit.Millimeter;
 
             this.PrintHeader(ref graph);
@@ -524,7 +524,7 @@ namespace IxteRel
             System.Drawing.StringFormat sf = new System.Drawing.StringFormat();
             sf.LineAlignment = System.Drawing.StringAlignment.Center;
             // The usable width is the A4 width of 210 mm less the left and right margins.
-            float printwidht = 210 - this.Margin.Left - this.Margin.Right;
+            float printwidht = (int)EA4Paper.Width - this.Margin.Left - this.Margin.Right;
             float printtop = this.Margin.Top + (float)(this.Titile.Height * CAntGlobal.Factor);
             // One printed row is 1.2 signature heights, scaled by Factor. Every block below is a
             // multiple of it.

@@ -275,12 +275,12 @@ namespace IxteRel
             // Factor converts points to millimetres (25.4 / 72). For example, a 12 pt height is
             // about 4.23 mm.
             float height = PageHeader.Height * CAntGlobal.Factor;
-            RectangleF rect = new RectangleF(Margin.Left, Margin.Top - height, 210 - Margin.Left - Margin.Right, height);
+            RectangleF rect = new RectangleF(Margin.Left, Margin.Top - height, (int)EA4Paper.Width - Margin.Left - Margin.Right, height);
 
             graph.DrawString(PageHeader.Text, new Font("Times New Roman", PageHeader.FontSize * CAntGlobal.Factor, FontStyle.Regular, GraphicsUnit.Millimeter), Brushes.Black, rect, format);
 
             Pen pen = new Pen(Color.Gray, 0.01f);
-            graph.DrawLine(pen, Margin.Left, Margin.Top, 210 - Margin.Right, Margin.Top);
+            graph.DrawLine(pen, Margin.Left, Margin.Top, (int)EA4Paper.Width - Margin.Right, Margin.Top);
         }
 
         //页脚
@@ -295,11 +295,11 @@ namespace IxteRel
             float height = PageFooter.Height * CAntGlobal.Factor;
             // The footer band starts at the bottom margin line (297 - Margin.Bottom) and extends
             // one footer height downwards.
-            RectangleF rect = new RectangleF(Margin.Left, 297 - Margin.Bottom, 210 - Margin.Left - Margin.Right, height);
+            RectangleF rect = new RectangleF(Margin.Left, (int)EA4Paper.Height - Margin.Bottom, (int)EA4Paper.Width - Margin.Left - Margin.Right, height);
             graph.DrawString(PageFooter.Text, new Font("Times New Roman", PageFooter.FontSize * CAntGlobal.Factor, FontStyle.Regular, GraphicsUnit.Pixel), Brushes.Black, rect, format);
 
             Pen pen = new Pen(Color.Gray, 0.01f);
-            graph.DrawLine(pen, Margin.Left, 297 - Margin.Bottom, 210 - Margin.Right, 297 - Margin.Bottom);     
+            graph.DrawLine(pen, Margin.Left, (int)EA4Paper.Height - Margin.Bottom, (int)EA4Paper.Width - Margin.Right, (int)EA4Paper.Height - Margin.Bottom);     
         }
 
         //页码
@@ -314,7 +314,7 @@ namespace IxteRel
             // The page number uses the footer height and is drawn in the band directly below the
             // footer.
             float height = PageFooter.Height * CAntGlobal.Factor;
-            RectangleF rect = new RectangleF(Margin.Left, 297 - Margin.Bottom, 210 - Margin.Left - Margin.Right, height);
+            RectangleF rect = new RectangleF(Margin.Left, (int)EA4Paper.Height - Margin.Bottom, (int)EA4Paper.Width - Margin.Left - Margin.Right, height);
             rect.Y += rect.Height;
             graph.DrawString(pageNumStr, new Font("Times New Roman", 8 * CAntGlobal.Factor, FontStyle.Regular, GraphicsUnit.Pixel), Brushes.Black, rect, format);
           
@@ -328,7 +328,7 @@ namespace IxteRel
             format.Alignment = StringAlignment.Center;
             float height = Titile.Height * CAntGlobal.Factor;
 
-            RectangleF rect = new RectangleF(Margin.Left, Margin.Top, 210 - Margin.Left - Margin.Right, height);
+            RectangleF rect = new RectangleF(Margin.Left, Margin.Top, (int)EA4Paper.Width - Margin.Left - Margin.Right, height);
             graph.DrawString(Titile.Text, new Font("Times New Roman", Titile.FontSize * CAntGlobal.Factor, FontStyle.Bold, GraphicsUnit.Millimeter), Brushes.Black, rect, format);
         }
     }
