@@ -157,7 +157,7 @@ namespace IxteRel
                     CAntAlogrithm.GetPhaseData(temp,ref dataList);
                     // 256 samples on a 480 wide box step 1.875 px, so the last point lands just
                     // left of the right edge.
-                    _usPerPixel = (float)temp.Count / (float)width;
+                    _usPerPixel = (float)temp.Count / width;
                   
 
 
@@ -357,7 +357,6 @@ namespace IxteRel
         {            
             //波长时间计算
             List<float> dataXList = new List<float>(_curAntxData.GetCurWaveData().CurDataX);
-            List<float> dataYList = new List<float>(_curAntxData.GetCurWaveData().CurDataY);
             int count = dataXList.Count / (1 << _curAntxData.GetCurWaveData().ExpandMultiple);
             float firstX = dataXList[0];
             float lastX = dataXList[count - 1];

@@ -320,8 +320,6 @@ namespace IxteRel
             var curDataX = _curAntxData.GetCurWaveData().CurDataX;
 
 
-            int dataCount = _curAntxData.GetCurWaveData().CurDataY.Count >>
-                               _curAntxData.GetCurWaveData().ExpandMultiple;
             // 1 << ExpandMultiple turns the shift count into a factor. Example: 3 gives 8.
             float expandMultiple = 1 << _curAntxData.GetCurWaveData().ExpandMultiple;
 

@@ -431,7 +431,7 @@ namespace IxteRel
             // This maps a bin index to a frequency so that the last drawn bin (Count / 2) reaches
             // the full-scale sampleStep. For example, with Count 1024, sampleStep 12500 and xIndex
             // 256: 256 * 12500 / 1024 * 2 = 6250 Hz.
-            _mousePointInfo.SampleTime = (float)(xIndex * sampleStep / _specData.Count() * 2.0f);
+            _mousePointInfo.SampleTime = xIndex * sampleStep / _specData.Count() * 2.0f;
 
             // A reference point exists only while _lastMouseLocation.X is above 0, so a reference
             // at column 0 is treated as none.

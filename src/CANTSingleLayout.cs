@@ -209,7 +209,7 @@ namespace IxteRel
                     float width = (float)availWidth;
                     // The curve image takes the leftover height, scaled by Factor8 and less one
                     // line of text for the caption above it.
-                    float height = (float)otheight * CAntGlobal.Factor8 - (float)this.SignatureTop.FontSize;
+                    float height = (float)otheight * CAntGlobal.Factor8 - this.SignatureTop.FontSize;
                     //---------------------------------------------------------------
                     LogList[index].EMFPath = Datalist[index].ExportEmf(width, height, this.ShowSimple, this.IsFitLength,
                         this.ShowAnchorTop, this.ShowAnchorExp, this.ShowAnchorBtm);
@@ -519,7 +519,7 @@ namespace IxteRel
 
         private void printReportCells(ref Graphics graph)
         {
-            System.Drawing.Font font = new System.Drawing.Font("Times New Roman", (float)this.SignatureTop.FontSize * CAntGlobal.Factor, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Millimeter);
+            System.Drawing.Font font = new System.Drawing.Font("Times New Roman", this.SignatureTop.FontSize * CAntGlobal.Factor, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Millimeter);
             System.Drawing.Pen pen = new Pen(System.Drawing.Color.Black, 0.01F);
             System.Drawing.StringFormat sf = new System.Drawing.StringFormat();
             sf.LineAlignment = System.Drawing.StringAlignment.Center;
@@ -549,7 +549,7 @@ namespace IxteRel
             {
                 CHeaderRow cHeaderRow = cHeaderLayout.Rows[i];
                 // The header grid has six equal columns.
-                float colwidth = printwidht / (float)6;
+                float colwidth = printwidht / 6;
                 rect.X = this.Margin.Left;
                 rect.Width = colwidth;
                 int thecol = cHeaderRow.CellCount;

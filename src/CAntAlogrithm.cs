@@ -355,7 +355,6 @@ namespace IxteRel
         public static void LHFilter(bool isLowPass, List<float> data, float interval, int lpVal)
         {
             List<float> listY = new List<float>();
-            List<float> tempY = new List<float>();
 
             int N = data.Count();
             int startIdx = 0;
@@ -768,7 +767,6 @@ namespace IxteRel
         public static void GetPhaseData(List<float> listY, ref List<float> data)
         {
             data.Clear();
-            List<float> listTemp = new List<float>(listY);
             List<float> Re = new List<float>();
             List<float> Im = new List<float>();
             int N = listY.Count;
@@ -849,7 +847,6 @@ namespace IxteRel
         public static void GetReflectExtData(List<float> listY, ref List<float> data)
         {
             data.Clear();
-            List<float> listTemp = new List<float>(listY);
             List<float> Re = new List<float>();
             List<float> Im = new List<float>();
             int N = listY.Count;
@@ -909,7 +906,6 @@ namespace IxteRel
                 }
             }
             FFT(ref amdReal, ref amdImag, T, -1);
-            var peakIndex = GetJumpPointIndex(listY);
             for (int i = 0; i < listY.Count(); i++)
             {
                 // Envelope is the magnitude of the analytic signal, using the input itself as its

@@ -171,9 +171,9 @@ namespace IxteRel
 
             // Without a title layout the Word title falls back to 20 pt bold.
             if (this.Titile != null)
-                formate.Size = (double)this.Titile.FontSize;
+                formate.Size = this.Titile.FontSize;
             else
-                formate.Size = (double)20;
+                formate.Size = 20;
 
             formate.Bold = true;
 

@@ -100,7 +100,7 @@ namespace IxteRel
             // length and grouting material.
             if (this.IntegrityDetailList.Count == 0)
             {
-                int totalType = 11;
+                int totalType = (int)EPropertiesType.Max;
                 for (int i = 0; i < totalType; i++)
                 {
                     EPropertiesType type = (EPropertiesType)i;
@@ -1075,7 +1075,7 @@ namespace IxteRel
         public string getIntegrityDetailStr()
         {
             string retVal = "";
-            int totalType = 11;
+            int totalType = (int)EPropertiesType.Max;
             // Items are always emitted in enum order, whatever order they were added in.
             for (int i = 0; i < totalType; i++)
             {

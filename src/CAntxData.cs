@@ -1322,10 +1322,9 @@ namespace IxteRel
             {
                 return null;
             }
-            CAntWaveData avgWaveData = new CAntWaveData();
             // The clone keeps the averaged wave separate from wave 0, so clearing its Y lists
             // below leaves the source wave unchanged.
-            avgWaveData = CAntAlogrithm.Clone<CAntWaveData>(_waveList[0]);
+            CAntWaveData avgWaveData = CAntAlogrithm.Clone<CAntWaveData>(_waveList[0]);
             avgWaveData.Index = 0;
             avgWaveData.BakDataY.Clear();
             avgWaveData.CurDataY.Clear();
