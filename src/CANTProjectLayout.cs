@@ -278,7 +278,7 @@ namespace IxteRel
             for (int pnum = 0; pnum < totalpage; pnum++)
             {
                 string emfname = string.Format("{0}\\{1}_{2}.emf", System.IO.Path.GetDirectoryName(filename), System.IO.Path.GetFileNameWithoutExtension(filename), CurPageIndex + 1);
-                int pgw = (int)(210f * dy / 25.4), pgh = (int)(297f * dy / 25.4);
+                int pgw = (int)((int)EA4Paper.Width * dy / 25.4), pgh = (int)((int)EA4Paper.Height * dy / 25.4);
                 Bitmap bitmap = new Bitmap(pgw, pgh, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
                 Graphics printPageGraph = Graphics.FromImage(bitmap);
                 IntPtr printPageDc = printPageGraph.GetHdc();

@@ -793,8 +793,8 @@ namespace IxteRel
             // 96 / 72 converts points to pixels for the reference bitmap, and 25.4 / 72 converts
             // points to millimetres for the page; e.g. a 720 point width gives 960 pixels and 254
             // mm.
-            float dpi = 1.3333333333f;
-            float t = 25.4f / 72.0f;
+            float dpi = CAntGlobal.Factor7;
+            float t = CAntGlobal.Factor;
             float width = imageWidth * t;
             float height = imageHeight * t;
             
