@@ -13,7 +13,7 @@ namespace IxteRel
     {
         private int _curChnNum;
         public Dictionary<string, string> Properties;  //当前通道的属性列表
-        public string EMFPath;    // EMF 全路径名称，和LOGX文件同路径同名
+        public string EMFPath;    // EMF 全路径名称，和ANTR文件同路径同名
         
         public CAntAnalyseLog(string fileName)
             : base(fileName, 0)

@@ -126,7 +126,7 @@ namespace IxteRel
             if (File.Exists(fileName.Replace(ext, ".ANTR")))
             {
                 _fileType = EFileType.ANTR;
-                initLogxData(fileName.Replace(ext, ".ANTR"));
+                initAntrData(fileName.Replace(ext, ".ANTR"));
             }
             else
             {
@@ -145,7 +145,7 @@ namespace IxteRel
             // is never overwritten.
             string ext = Path.GetExtension(_fileName);
             //写logx文件内容
-            writeLogxFile(_fileName.Replace(ext, ".ANTR"));
+            writeAntrFile(_fileName.Replace(ext, ".ANTR"));
             // Failures are not reported through the return value, because any exception from
             // writing propagates out of this method.
             return true;
@@ -395,7 +395,7 @@ namespace IxteRel
         /// 读取XML
         /// </summary>
         /// <param name="fileName">文件名</param>
-        private void initLogxData(string fileName)
+        private void initAntrData(string fileName)
         {
             XmlDocument xmldoc = new XmlDocument();
             xmldoc.Load(fileName);
@@ -409,14 +409,14 @@ namespace IxteRel
             XmlNode fileInfoNode = root.SelectSingleNode("FileInfo");
             // Saved analysis files store values already converted, so versions and lengths are
             // read as they are, without the hex and millimetre conversions used for device files.
-            readLogxFileInfo(this.FileInf, fileInfoNode);
+            readAntrFileInfo(this.FileInf, fileInfoNode);
             XmlNode projInfoNode = root.SelectSingleNode("ProjInfo");
-            readLogxProjInfo(this.ProjInf, projInfoNode);
+            readAntrProjInfo(this.ProjInf, projInfoNode);
             XmlNode wavesNode = root.SelectSingleNode("Waves");
             // Saved waves already contain the averaged wave at index 0, so none is added here.
-            readLogxWaves(this.WaveList, wavesNode);
+            readAntrWaves(this.WaveList, wavesNode);
         }
-        private void readLogxFileInfo(CAntFileInfo fileInfo, XmlNode fileInfoNode)
+        private void readAntrFileInfo(CAntFileInfo fileInfo, XmlNode fileInfoNode)
         {
             XmlElement xe = null;
             //文件类型
@@ -435,7 +435,7 @@ namespace IxteRel
             xe = (XmlElement)fileInfoNode.SelectSingleNode("FpgaVersion");
             fileInfo.FpgaVersion = xe == null ? "" : xe.InnerText;
         }
-        private void readLogxProjInfo(CAntProjInfo projInfo, XmlNode projInfoNode)
+        private void readAntrProjInfo(CAntProjInfo projInfo, XmlNode projInfoNode)
         {
             int n = 0;
             float fl = 0;
@@ -538,17 +538,17 @@ namespace IxteRel
             xe = (XmlElement)projInfoNode.SelectSingleNode("BuildTime");
             projInfo.BuildTime = xe == null ? "" : xe.InnerText;
         }
-        private void readLogxWaves(List<CAntWaveData> chanelsData, XmlNode chanelsNode)
+        private void readAntrWaves(List<CAntWaveData> chanelsData, XmlNode chanelsNode)
         {
             int count = chanelsNode.ChildNodes.Count;
             for (int i = 0; i < count; i++)
             {
                 CAntWaveData tempData = new CAntWaveData();
-                readLogxSingleWave(tempData, chanelsNode.ChildNodes[i]);
+                readAntrSingleWave(tempData, chanelsNode.ChildNodes[i]);
                 chanelsData.Add(tempData);
             }
         }
-        private void readLogxSingleWave(CAntWaveData wave, XmlNode waveNode)
+        private void readAntrSingleWave(CAntWaveData wave, XmlNode waveNode)
         {
             int n = 0;
             float fl = 0;
@@ -800,7 +800,7 @@ namespace IxteRel
         /// 写XML
         /// </summary>
         /// <param name="fileName">文件名</param>
-        private void writeLogxFile(string fileName)
+        private void writeAntrFile(string fileName)
         {
             // The element order written here matches what the readers look up by name. Readers use
             // SelectSingleNode, so order is not significant, but the element names are.
@@ -815,18 +815,18 @@ namespace IxteRel
             rootElmt.AppendChild(curWaveIndex);
 
             XmlElement fileInfoElmt = xmldoc.CreateElement("FileInfo");
-            writeLogxFileInfo(this.FileInf, xmldoc, fileInfoElmt);
+            writeAntrFileInfo(this.FileInf, xmldoc, fileInfoElmt);
             rootElmt.AppendChild(fileInfoElmt);
             XmlElement projInfoElmt = xmldoc.CreateElement("ProjInfo");
-            writeLogxProjInfo(this.ProjInf, xmldoc, projInfoElmt);
+            writeAntrProjInfo(this.ProjInf, xmldoc, projInfoElmt);
             rootElmt.AppendChild(projInfoElmt);
             XmlElement wavesElmt = xmldoc.CreateElement("Waves");
-            writeLogxWaves(this.WaveList, xmldoc, wavesElmt);
+            writeAntrWaves(this.WaveList, xmldoc, wavesElmt);
             rootElmt.AppendChild(wavesElmt);
 
             xmldoc.Save(fileName);
         }
-        private void writeLogxFileInfo(CAntFileInfo fileInfo, XmlDocument xmldoc, XmlElement fileInfoElmt)
+        private void writeAntrFileInfo(CAntFileInfo fileInfo, XmlDocument xmldoc, XmlElement fileInfoElmt)
         {
             XmlElement xe = null;
             //文件类型
@@ -850,7 +850,7 @@ namespace IxteRel
             xe.InnerText = fileInfo.FpgaVersion;
             fileInfoElmt.AppendChild(xe);
         }
-        private void writeLogxProjInfo(CAntProjInfo projInfo, XmlDocument xmldoc, XmlElement projInfoElmt)
+        private void writeAntrProjInfo(CAntProjInfo projInfo, XmlDocument xmldoc, XmlElement projInfoElmt)
         {
             XmlElement xe = null;
             //工程名称
@@ -985,17 +985,17 @@ namespace IxteRel
             xe.InnerText = projInfo.BuildTime;
             projInfoElmt.AppendChild(xe);
         }
-        private void writeLogxWaves(List<CAntWaveData> waves, XmlDocument xmldoc, XmlElement wavesElmt)
+        private void writeAntrWaves(List<CAntWaveData> waves, XmlDocument xmldoc, XmlElement wavesElmt)
         {
             for (int i = 0; i < waves.Count; ++i)
             {
                 XmlElement waveElmt = null;
                 waveElmt = xmldoc.CreateElement("Wave");
-                writeLogxSingleWave(waves[i], xmldoc, waveElmt);
+                writeAntrSingleWave(waves[i], xmldoc, waveElmt);
                 wavesElmt.AppendChild(waveElmt);
             }
         }
-        private void writeLogxSingleWave(CAntWaveData wave, XmlDocument xmldoc, XmlElement waveElmt)
+        private void writeAntrSingleWave(CAntWaveData wave, XmlDocument xmldoc, XmlElement waveElmt)
         {
             XmlElement xe = null;
             //桩顶位置
@@ -1017,7 +1017,7 @@ namespace IxteRel
             //缺陷列表
             xe = xmldoc.CreateElement("DefectList");
             // An empty defect list is still written as an empty element, because
-            // readLogxSingleWave requires DefectList to exist.
+            // readAntrSingleWave requires DefectList to exist.
             for (int i = 0; i < wave.DefectList.Count; ++i)
             {
                 XmlElement defectElmt = xmldoc.CreateElement("Defect");
