@@ -15,17 +15,17 @@ namespace IxteRel
         /// </summary>
         public static void reflushData()
         {
-            string[] tmpData1 =
+            string[] lengthEvaluations =
 		    {
 			    Properties.Resources.String7,//"密实",// "合格",
 			    Properties.Resources.String7 //"密实"//"合格"
             };
             for (int i = 0; i < LengthEvaluationDesc.Length; i++)
             {
-                LengthEvaluationDesc[i] = tmpData1[i];
+                LengthEvaluationDesc[i] = lengthEvaluations[i];
             }
 
-            string[] tmpData2 =
+            string[] defectTypes =
 		    {
 			    Properties.Resources.String9,//"圆弧形缺陷",//"圆弧形",
 			    Properties.Resources.String10,//"单峰状缺陷",//"单峰状",
@@ -34,10 +34,10 @@ namespace IxteRel
             };
             for (int i = 0; i < DefectTypeDesc.Length; i++)
             {
-                DefectTypeDesc[i] = tmpData2[i];
+                DefectTypeDesc[i] = defectTypes[i];
             }
 
-            string[] tmpData4 =
+            string[] defectGrades =
 		    {
 			    Properties.Resources.String13,//"轻微",
 			    Properties.Resources.String14,//"中等",
@@ -46,10 +46,10 @@ namespace IxteRel
             };
             for (int i = 0; i < DefectGradeDesc.Length; i++)
             {
-                DefectGradeDesc[i] = tmpData4[i];
+                DefectGradeDesc[i] = defectGrades[i];
             }
 
-            string[] tmpData5 =
+            string[] anchorTypes =
 		    {
 			    Properties.Resources.String17,//"拉拔型錨杆",//"拉拔型",
 			    Properties.Resources.String18,//"全长预应力型锚杆",//"全长预应力型",
@@ -59,10 +59,10 @@ namespace IxteRel
             };
             for (int i = 0; i < AnchorTypeDesc.Length; i++)
             {
-                AnchorTypeDesc[i] = tmpData5[i];
+                AnchorTypeDesc[i] = anchorTypes[i];
             }
 
-            string[] tmpData6 =
+            string[] groutingMaterials =
 		    {
 			    Properties.Resources.String22,//" 无 ",
 			    Properties.Resources.String23,//"普通水泥浆",
@@ -71,17 +71,17 @@ namespace IxteRel
             };
             for (int i = 0; i < GroutingMaterialDesc.Length; i++)
             {
-                GroutingMaterialDesc[i] = tmpData6[i];
+                GroutingMaterialDesc[i] = groutingMaterials[i];
             }
 
-            string[] tmpData7 =
+            string[] sampleModes =
 		    {
 			    Properties.Resources.String26,//"全锚索体",//"全锚索",
 			    Properties.Resources.String27//"自由段及回丝弯曲段"
             };
             for (int i = 0; i < SampleModeDesc.Length; i++)
             {
-                SampleModeDesc[i] = tmpData7[i];
+                SampleModeDesc[i] = sampleModes[i];
             }
         }
 
